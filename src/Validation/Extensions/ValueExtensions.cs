@@ -1,0 +1,290 @@
+using Validation.Extensions;
+using Collections.Store;
+namespace Validation.Extensions
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Text.RegularExpressions;
+    internal static class ValueExtensions
+    {
+        private sealed class ValueMatcher
+        {
+            public string thisValue;
+
+            /// <summary>
+            /// Substring test: the candidate matches when it occurs anywhere inside thisValue, so
+            /// "bc" matches "abcd".
+            /// </summary>
+            internal bool Matches(string it) => thisValue.Contains(it);
+        }
+
+        /// <summary>
+        /// Check if a value is between Min and Max 
+        /// </summary>
+        /// <param name="value">Args</param>
+        /// <param name="min">value &gt;= min</param>
+        /// <param name="max">value &lt;= max</param>
+        /// <returns></returns>
+        public static bool IsInRange(this int value, int min, int max)
+        {
+            return value >= min && value <= max;
+        }
+        /// <summary>
+        /// value &gt;= start &amp;&amp; value &lt;= end
+        /// </summary>
+        /// <param name="value">Date to check</param>
+        /// <param name="start">Lower bound</param>
+        /// <param name="end">Upper bound</param>
+        /// <returns></returns>
+        public static bool IsInDateRange(this DateTime value, DateTime start, DateTime end)
+        {
+            // Both bounds are inclusive, so a value equal to start or end is in range.
+            return IsOnOrAfter(value, start) && IsOnOrBefore(value, end);
+        }
+
+        public static bool IsOneOf<T>(this T item, params T[] values)
+        {
+            // Uses the default equality comparer for T; a null values array throws.
+            return Enumerable.Contains(values, item);
+        }
+        public static bool IsAnyOf(this object value, params string[] inValues)
+        {
+            ValueMatcher matcher = new ValueMatcher();
+            // The cast throws when value is not a string; a null value gives a null thisValue and
+            // Matches then throws.
+            matcher.thisValue = (string)value;
+            return inValues.Any(matcher.Matches);
+        }
+
+        public static bool IsNullOrEmpty(this object value)
+        {
+            // DBNull counts as empty so database nulls are treated like null references.
+            if (value == null || value == DBNull.Value)
+            {
+                return true;
+            }
+            // Only an empty ToString result counts; whitespace such as " " is not empty.
+            return value.ToString() == "";
+        }
+
+        public static bool IsNullOrEmptyGuid(this Guid? value)
+        {
+            if (!value.HasValue)
+            {
+                return true;
+            }
+            Guid? nullableGuid = value;
+            Guid empty = Guid.Empty;
+            bool? isDefault;
+            if (nullableGuid.HasValue)
+            {
+                bool valueOrDefault = nullableGuid.GetValueOrDefault() == empty;
+                isDefault = valueOrDefault;
+            }
+            else
+            {
+                isDefault = null;
+            }
+            // Reached only with a value present, so this is true exactly when the value equals
+            // Guid.Empty.
+            return isDefault == true;
+        }
+
+        public static bool IsEmptyGuid(this Guid value)
+        {
+            return value == Guid.Empty;
+        }
+
+        public static bool HasValue(this object value)
+        {
+            if (value == null || value == DBNull.Value)
+            {
+                return false;
+            }
+            return value.ToString() != "";
+        }
+
+        public static bool HasItems(this IEnumerable<object> items)
+        {
+            // Count enumerates the whole sequence; a lazy source is run once here and again by any
+            // later use.
+            if (items == null || items.Count() == 0)
+            {
+                return false;
+            }
+            return true;
+        }
+
+        public static bool IsNullOrPlaceholder(this object value)
+        {
+            // Compares text, so only an object whose ToString gives this all-zero form counts; an
+            // empty string does not.
+            return value == null || value.ToString() == "00000000-0000-0000-0000-000000000000";
+        }
+
+        public static bool MatchesRegex(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Accepts yyyy-MM-dd with years 1900-2999; day 31 passes for any month, so 2023-02-31
+            // matches.
+            return Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31)$");
+        }
+
+        public static bool DoesNotMatchRegex(this object value)
+        {
+            if (value == null)
+            {
+                // Mirror of MatchesRegex except null returns true here.
+                return true;
+            }
+            return !Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31)$");
+        }
+
+        public static bool IsNumeric(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            double num = 0.0;
+            // Parses with the current culture, so "1,5" may or may not be numeric depending on the
+            // thread culture.
+            return double.TryParse(value.ToString(), out num);
+        }
+
+        public static bool IsGuid(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            Guid guid = Guid.Empty;
+            return Guid.TryParse(value.ToString(), out guid);
+        }
+
+        public static bool IsDateTime(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            DateTime dateTime = DateTime.MinValue;
+            // Culture-dependent parse; any text DateTime accepts, not only the fixed date pattern.
+            return DateTime.TryParse(value.ToString(), out dateTime);
+        }
+
+        public static bool MatchesPatternOne(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Date followed by a space and two minute-like fields; the trailing optional digit
+            // lets "2020-01-01 12:5" match.
+            return Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31) [0-5][0-9]:[0-5][0-9]?$");
+        }
+
+        public static bool MatchesPatternTwo(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Optional sign and decimal point: "-.5" and "3.14" match, "5." and "1e3" do not.
+            return Regex.IsMatch(value.ToString(), "^[+-]?(\\.\\d+|\\d+(\\.\\d+)?)$");
+        }
+
+        public static bool MatchesPatternThree(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Six to thirty letters, digits or - _ . @ with no other characters.
+            return Regex.IsMatch(value.ToString(), "^[-_a-zA-Z0-9\\.@]{6,30}$");
+        }
+
+        public static bool MatchesPatternFour(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Four to twenty-eight characters; + is allowed here but @ is not.
+            return Regex.IsMatch(value.ToString(), "^[-_a-zA-Z0-9\\.+]{4,28}$");
+        }
+
+        public static bool MatchesPatternFive(this object value)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Lower-case only: first character letter or digit, then a local part, @, and a domain
+            // ending in a 2-5 letter suffix.
+            return Regex.IsMatch(value.ToString(), "^[a-z0-9]{1}[-_a-z0-9\\.]+@[-_a-z0-9\\.]+\\.[a-z]{2,5}$");
+        }
+
+        public static bool MatchesRegexObject(this object value, object pattern)
+        {
+            if (value == null)
+            {
+                return false;
+            }
+            // Builds a new Regex on each call; a pattern that is not a string makes the cast
+            // throw.
+            return new Regex((string)pattern).IsMatch(value.ToString());
+        }
+
+        public static bool MemberNameMatches(this Type type)
+        {
+            string text = type.Name;
+            if (!text.Contains(LookupString(2524)))
+            {
+                return false;
+            }
+            if (!text.Contains(LookupString(14710)))
+            {
+                return false;
+            }
+            // All three fragments must appear in the type name.
+            return text.Contains("List`1");
+        }
+
+        public static bool StartsWithPrefix(this object value)
+        {
+            // A null value is treated as an empty string before the prefix test.
+            return ((string)(value ?? "")).StartsWith(LookupString(14748));
+        }
+
+        public static bool MatchesRegexOrNull(this object value)
+        {
+            return MatchesRegexObject(value ?? "", LookupString(14814));
+        }
+
+        public static bool HasLeadingText(this object value)
+        {
+            return ((string)(value ?? "")).StartsWith(LookupString(14872));
+        }
+
+        internal static bool IsOnOrAfter(DateTime value, DateTime bound)
+        {
+            return value >= bound;
+        }
+
+        internal static bool IsOnOrBefore(DateTime value, DateTime bound)
+        {
+            return value <= bound;
+        }
+
+        private static string LookupString(int id)
+        {
+            return (string)global::b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(id);
+        }
+    }
+}
