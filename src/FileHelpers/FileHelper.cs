@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Web;
+using b3c5uQbiQqmUmk1YWwP;
 
 
 namespace FileHelpers

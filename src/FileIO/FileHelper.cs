@@ -914,7 +914,7 @@ namespace FileIO
         {
             // All string constants of this class come from the resource lookup by numeric id.
             // Changing an id changes separators, formats and content types.
-            return StringResources.ResourceLookup.GetString(id);
+            return b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(id);
         }
     }
 }

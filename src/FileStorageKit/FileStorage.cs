@@ -1205,5 +1205,13 @@ namespace FileStorageKit {
         {
             ModuleLoader.BootstrapHelper.kLjw4iIsCLsZtxc4lksN0j();
         }
+
+        /// <summary>
+        /// The obfuscator's instance hook; it has nothing to do here.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void wKsdrMizirBPptl4g0N(object instance)
+        {
+        }
     }
 }

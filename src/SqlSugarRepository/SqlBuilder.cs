@@ -3,6 +3,7 @@ using System.Text;
 using SqlSugar;
 using System.Linq;
 using System.Text.RegularExpressions;
+using b3c5uQbiQqmUmk1YWwP;
 
 namespace SqlSugarRepository
 {
