@@ -217,9 +217,9 @@ namespace FileHelpers
             bool result;
             try
             {
-                // Always searches every subdirectory, whatever recursive is passed. Returns true
-                // when any file matches.
-                if (((Array)GetFilesMatchingOf(path, pattern, true)).Length == 0)
+                // Searches every subdirectory only when recursive is set. Returns true when any
+                // file matches.
+                if (((Array)GetFilesMatchingOf(path, pattern, recursive)).Length == 0)
                 {
                     result = false;
                 }

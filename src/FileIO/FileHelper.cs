@@ -201,8 +201,8 @@ namespace FileIO
             bool hasFiles = false;
             try
             {
-                // This search always includes all subdirectories, whatever containSubDir holds.
-                if (GetFilesInDirectoryPattern(path, filter, true).Length != 0)
+                // Subdirectories are searched only when containSubDir is set.
+                if (GetFilesInDirectoryPattern(path, filter, containSubDir).Length != 0)
                 {
                     hasFiles = true;
                 }

@@ -165,13 +165,13 @@ namespace FileStorageKit {
         }
 
         /// <summary>
-        /// Searches all subfolders through ListFilesMatching, which is passed true no matter what
-        /// the recursive argument says. It returns true when any matching file is found.
+        /// Searches the subfolders too when recursive is set. It returns true when any matching
+        /// file is found.
         /// </summary>
         public static Boolean HasNoFilesRecursive(Object path, Object pattern, Boolean recursive) {
             Boolean result = false;
             try {
-                if (((Array)ListFilesMatching(path, pattern, true)).Length == 0) {
+                if (((Array)ListFilesMatching(path, pattern, recursive)).Length == 0) {
                     result = false;
                 }
                 else {
