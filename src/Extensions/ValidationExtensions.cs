@@ -36,10 +36,9 @@ namespace Extensions
         }
         public static bool IsAnyOf(this object value, params string[] inValues)
         {
-            // A non-string argument throws InvalidCastException; a null argument makes the
-            // Contains call throw NullReferenceException.
-            var thisValue = (string)value;
-            return inValues.Any(it => thisValue.Contains(it));
+            // A value that is not a string matches no listed value; a listed value must equal it.
+            var thisValue = value as string;
+            return inValues.Any(it => it == thisValue);
         }
         public static bool IsNullOrEmpty(this object value)
         {

@@ -62,12 +62,10 @@ namespace ValueChecks
 
         public static bool IsAnyOf(this object thisValue, params string[] inValues)
         {
-            // A non-string argument makes this cast throw InvalidCastException; a null argument
-            // leaves text null, so Contains throws once any element is tested.
-            string text = (string)thisValue;
-            // Matches when any listed value occurs as a substring, not only on an exact match. An
-            // empty list gives false.
-            return inValues.Any(it => text.Contains(it));
+            // A value that is not a string matches no listed value.
+            string text = thisValue as string;
+            // Matches only a listed value equal to the text. An empty list gives false.
+            return inValues.Any(it => it == text);
         }
 
         public static bool IsNullOrEmpty(this object thisValue)

@@ -71,8 +71,9 @@ namespace SqlSugarRepository
 			{
 				return sql;
 			}
-			// Every match of the looked-up pattern is removed, not just the first.
-			return Regex.Replace(fragment, LookupText(40150), "");
+			// Every match of the looked-up pattern is removed from the fragment, not just the first,
+			// and the cleaned fragment takes its place in the clause.
+			return sql.Replace(fragment, Regex.Replace(fragment, LookupText(40150), ""));
 		}
 
 		private static string LookupText(int id)

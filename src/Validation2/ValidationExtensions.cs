@@ -28,11 +28,10 @@ namespace Validation2
 
         public static bool IsOneOf(this object value, params string[] inValues)
         {
-            // The hard cast throws InvalidCastException for any non-string value, and a null value
-            // fails inside the lambda only when inValues is not empty.
-            string thisValue = (string)value;
-            // This is a substring test, not equality, so "abc".IsOneOf("b") is true.
-            return inValues.Any(it => thisValue.Contains(it));
+            // A value that is not a string matches no listed value.
+            string thisValue = value as string;
+            // This is an equality test, so "abc".IsOneOf("b") is false.
+            return inValues.Any(it => it == thisValue);
         }
         public static bool IsNullOrDbNull(this object value)
         {

@@ -29,13 +29,17 @@ namespace Backend.Tests
         public void EachClientResolvesTheMarkerOfItsOwnEngine()
         {
             string[] markers = { "@s" + Sla8iaY2ch(40050), "@m" + Sla8iaY2ch(40100), "@l" + Sla8iaY2ch(40074), "@o" + Sla8iaY2ch(40124) };
-            string text = string.Join(" ", markers);
+            for (int i = 0; i < markers.Length; i++)
+            {
+                markers[i] += "_" + Sla8iaY2ch(40150);
+            }
+            string text = "SELECT * FROM t WHERE d > " + string.Join(" OR d > ", markers);
             for (int i = 0; i < Clients.Length; i++)
             {
                 foreach (SqlBuilder builder in new[] { new SqlBuilder(Clients[i]), new SqlBuilder(new DbRepository(Clients[i])) })
                 {
                     builder.Append(text);
-                    Assert.Equal(markers[i].Replace(Sla8iaY2ch(40150), ""), builder.ToString());
+                    Assert.Equal(text.Replace(markers[i], markers[i].Replace(Sla8iaY2ch(40150), "")), builder.ToString());
                 }
             }
         }

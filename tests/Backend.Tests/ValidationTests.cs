@@ -17,6 +17,18 @@ namespace Backend.Tests
         private static readonly Guid Some = Guid.NewGuid();
 
         [Fact]
+        public void StringMembershipNeedsAnEqualString()
+        {
+            foreach (Func<object, string[], bool> isAnyOf in new Func<object, string[], bool>[] { E.IsAnyOf, V.IsAnyOf, V2.IsOneOf, VC.IsAnyOf })
+            {
+                Assert.True(isAnyOf("bc", new[] { "x", "bc" }));
+                Assert.False(isAnyOf("abcd", new[] { "bc", "" }));
+                Assert.False(isAnyOf(5, new[] { "5" }));
+                Assert.False(isAnyOf("abcd", new string[0]));
+            }
+        }
+
+        [Fact]
         public void ExtensionsValidationExtensionsChecksValues()
         {
             Assert.True(E.IsBetween(5, 1, 5));
@@ -25,8 +37,6 @@ namespace Backend.Tests
             Assert.False(E.IsDateBetween(End.AddDays(1), Start, End));
             Assert.True(E.IsOneOf(3, 1, 3));
             Assert.False(E.IsOneOf(2, 1, 3));
-            Assert.True(E.IsAnyOf("abcd", "x", "bc"));
-            Assert.False(E.IsAnyOf("abcd", "x"));
             Assert.True(E.IsNullOrEmpty(DBNull.Value));
             Assert.False(E.IsNullOrEmpty(" "));
             Assert.True(E.IsEmptyNullableGuid(null));
@@ -54,8 +64,6 @@ namespace Backend.Tests
             Assert.True(V.IsInDateRange(Start, Start, End));
             Assert.False(V.IsInDateRange(Start.AddDays(-1), Start, End));
             Assert.True(V.IsOneOf("b", "a", "b"));
-            Assert.True(V.IsAnyOf("abcd", "bc"));
-            Assert.False(V.IsAnyOf("abcd"));
             Assert.True(V.IsNullOrEmpty(""));
             Assert.True(V.IsNullOrEmptyGuid(Guid.Empty));
             Assert.False(V.IsNullOrEmptyGuid(Some));
@@ -89,7 +97,6 @@ namespace Backend.Tests
             Assert.True(V2.IsBetween(3, 1, 5));
             Assert.True(V2.IsDateBetween(Start, Start, End));
             Assert.True(V2.IsIn('b', 'a', 'b'));
-            Assert.True(V2.IsOneOf("abc", "b"));
             Assert.True(V2.IsNullOrDbNull(null));
             Assert.True(V2.IsNullOrEmptyGuid(null));
             Assert.True(V2.IsEmptyGuid(Guid.Empty));
@@ -125,7 +132,6 @@ namespace Backend.Tests
             Assert.True(VC.IsInRange(5, 5, 5));
             Assert.True(VC.IsBetween(End, Start, End));
             Assert.True(VC.IsIn(2, 1, 2));
-            Assert.True(VC.IsAnyOf("abc", "c"));
             Assert.True(VC.IsNullOrEmpty(null));
             Assert.False(VC.IsNullOrEmptyGuid(Some));
             Assert.True(VC.IsEmptyGuid(default(Guid)));

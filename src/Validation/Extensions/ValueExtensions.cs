@@ -14,10 +14,10 @@ namespace Validation.Extensions
             public string thisValue;
 
             /// <summary>
-            /// Substring test: the candidate matches when it occurs anywhere inside thisValue, so
-            /// "bc" matches "abcd".
+            /// Equality test: the candidate matches only when it equals thisValue, so "bc" does
+            /// not match "abcd".
             /// </summary>
-            internal bool Matches(string it) => thisValue.Contains(it);
+            internal bool Matches(string it) => it == thisValue;
         }
 
         /// <summary>
@@ -52,9 +52,8 @@ namespace Validation.Extensions
         public static bool IsAnyOf(this object value, params string[] inValues)
         {
             ValueMatcher matcher = new ValueMatcher();
-            // The cast throws when value is not a string; a null value gives a null thisValue and
-            // Matches then throws.
-            matcher.thisValue = (string)value;
+            // A value that is not a string gives a null thisValue, which no listed string matches.
+            matcher.thisValue = value as string;
             return inValues.Any(matcher.Matches);
         }
 
