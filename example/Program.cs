@@ -115,7 +115,8 @@ namespace Example
 
     /// <summary>
     /// Maps the request's file with the MapPath of the file-helper class that the request names;
-    /// with send=N, sends it with that class's Nth send method, else writes the mapped path.
+    /// with send=N, sends it with that class's Nth send method, else writes the mapped path. With
+    /// folder=F instead, writes FileIO's storage paths of the file in F, category "cat".
     /// </summary>
     public class FileHandler : IHttpHandler
     {
@@ -139,6 +140,12 @@ namespace Example
 
         public void ProcessRequest(HttpContext context)
         {
+            if (context.Request["folder"] != null)
+            {
+                FileIO.FileHelper fileIO = new FileIO.FileHelper();
+                context.Response.Write(fileIO.FormatPathWithDirectory(context.Request["folder"], "cat", context.Request["file"]) + " " + fileIO.DatedPathWithDirectory<object>(context.Request["folder"], context.Request["file"]));
+                return;
+            }
             string helper = context.Request["helper"];
             string path = MapPaths[helper](context.Request["file"]);
             if (context.Request["send"] == null)

@@ -66,9 +66,10 @@ namespace FileHelpers
             srcPath = srcPath.TrimEnd('/');
 
             // Year, month and day are written without zero padding, so month 3 becomes "3", not
-            // "03". Each part reads the clock on its own. For "up" and "a.jpg" the result is
+            // "03". The clock is read once for all parts. For "up" and "a.jpg" the result is
             // up/<year>/<month>/<day>/a.jpg.
-            string dc = new StringBuilder(srcPath).Append('/').AppendFormat("{0}/{1}/{2}/{3}", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, fileName).ToString();
+            DateTime now = DateTime.Now;
+            string dc = new StringBuilder(srcPath).Append('/').AppendFormat("{0}/{1}/{2}/{3}", now.Year, now.Month, now.Day, fileName).ToString();
             // The dated folder is created here, so callers can write to the returned path at once.
             srcPath = Path.GetDirectoryName(dc);
             if (!DirectoryExists(srcPath))
@@ -287,6 +288,7 @@ namespace FileHelpers
             }
             catch
             {
+                throw;
             }
         }
 
@@ -303,13 +305,14 @@ namespace FileHelpers
                     using (FileStream stream = (FileStream)CreateFile(new System.IO.FileInfo((string)path)))
                     {
                         // The whole array is written. A null bytes argument throws, and the error
-                        // ends up in the catch below.
+                        // is passed on to the caller.
                         WriteBytes(stream, bytes, 0, ((Array)bytes).Length);
                     }
                 }
             }
             catch
             {
+                throw;
             }
         }
 
@@ -350,6 +353,7 @@ namespace FileHelpers
             }
             catch
             {
+                throw;
             }
         }
 
@@ -405,9 +409,10 @@ namespace FileHelpers
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static int GetFileSize(object path)
         {
-            // FileInfo.Length is a long, and the cast to int wraps silently for files above
-            // int.MaxValue bytes, about 2 GB. A missing file throws FileNotFoundException.
-            return (int)GetFileLength(new System.IO.FileInfo((string)path));
+            // FileInfo.Length is a long, and the checked cast to int throws OverflowException for
+            // files above int.MaxValue bytes, about 2 GB. A missing file throws
+            // FileNotFoundException.
+            return checked((int)GetFileLength(new System.IO.FileInfo((string)path)));
         }
 
 
@@ -530,7 +535,7 @@ namespace FileHelpers
                     System.Threading.Monitor.Enter(lockObject, ref lockTaken);
 
                     // Append mode creates the file when it is missing, but not its folder. A
-                    // missing folder throws, and the error is ignored below.
+                    // missing folder throws, and the error is passed on.
                     using (StreamWriter writer = new StreamWriter((string)path, true))
                     {
                         WriteLineText(writer, text);
@@ -547,6 +552,7 @@ namespace FileHelpers
             }
             catch
             {
+                throw;
             }
         }
 
@@ -569,6 +575,7 @@ namespace FileHelpers
             }
             catch
             {
+                throw;
             }
         }
 
@@ -607,6 +614,7 @@ namespace FileHelpers
             }
             catch
             {
+                throw;
             }
         }
 
@@ -621,13 +629,14 @@ namespace FileHelpers
             try
             {
                 // File.Move needs the destination folder to exist and the destination file to be
-                // absent. Otherwise it throws, and the error is ignored here.
+                // absent. Otherwise it throws, and the error is passed on.
                 EnsureDirectoryOf(GetDirectoryPathOf(destPath));
                 MoveFile(sourcePath, destPath);
 
             }
             catch
             {
+                throw;
             }
         }
 
@@ -637,9 +646,16 @@ namespace FileHelpers
             try
             {
                 // The buffer is sized from the stream length, which must fit in an int. One Read
-                // call may return fewer bytes than asked, leaving the rest as zeros.
+                // call may return fewer bytes than asked, so reading goes on until the buffer is
+                // full or the stream ends.
                 byte[] buffer = new byte[GetStreamLength(stream)];
-                ReadBytes(stream, buffer, 0, ToInt32(GetStreamLength(stream)));
+                int read = ReadBytes(stream, buffer, 0, ToInt32(GetStreamLength(stream)));
+                int count = read;
+                while (count > 0 && read < buffer.Length)
+                {
+                    count = ReadBytes(stream, buffer, read, buffer.Length - read);
+                    read += count;
+                }
                 return buffer;
             }
             catch (Exception ex)
@@ -813,11 +829,16 @@ namespace FileHelpers
             // With append set to false, any existing content is replaced. Encoding.UTF8 writes a
             // byte order mark at the start.
             StreamWriter writer = new StreamWriter((string)path, false, (Encoding)GetUtf8Encoding());
-            WriteText(writer, text);
-            FlushWriter(writer);
-            // Close runs only if writing succeeds. An exception before it leaves the file handle
-            // open until finalization.
-            CloseWriter(writer);
+            try
+            {
+                WriteText(writer, text);
+                FlushWriter(writer);
+            }
+            finally
+            {
+                // Close runs even if writing fails, so the file handle is not left open.
+                CloseWriter(writer);
+            }
         }
 
 
@@ -837,9 +858,15 @@ namespace FileHelpers
             // Encoding.GetEncoding throws ArgumentException for an unknown name, before anything
             // is written.
             StreamWriter writer = new StreamWriter((string)path, false, (Encoding)GetEncoding(encodingName));
-            WriteText(writer, text);
-            FlushWriter(writer);
-            CloseWriter(writer);
+            try
+            {
+                WriteText(writer, text);
+                FlushWriter(writer);
+            }
+            finally
+            {
+                CloseWriter(writer);
+            }
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

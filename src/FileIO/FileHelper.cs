@@ -29,10 +29,10 @@ namespace FileIO
             if (path == null)
                 throw new ArgumentNullException("path is empty.");
             path = path.TrimEnd('/');
-            var result = new StringBuilder("~/Admin/{0}/files/{1}/{2}").AppendFormat(path, category, fileName).ToString();
-            // Path.GetDirectoryName drops the file name, so only the containing folder is created
-            // and the file itself is not.
-            path = Path.GetDirectoryName(result);
+            var result = new StringBuilder().AppendFormat("~/Admin/{0}/files/{1}/{2}", path, category, fileName).ToString();
+            // The virtual path is mapped under the site, and Path.GetDirectoryName drops the file
+            // name, so only the containing folder is created and the file itself is not.
+            path = Path.GetDirectoryName(MapServerPath(result));
             if (!DirectoryExists(path))
             {
                 EnsureDirectory(path);
@@ -49,10 +49,11 @@ namespace FileIO
             if (path == null)
                 throw new ArgumentNullException("path is empty.");
             path = path.TrimEnd('/');
-            // The date is read from DateTime.Now three separate times. Month and day are not
-            // zero-padded, so 5 March gives ".../3/5/" and not ".../03/05/".
-            var result = new StringBuilder("~/Admin/{0}/files/files/{1}/{2}/{3}").AppendFormat(path, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, fileName).ToString();
-            path = Path.GetDirectoryName(result);
+            // The date is read from DateTime.Now once. Month and day are not zero-padded, so 5
+            // March gives ".../3/5/" and not ".../03/05/".
+            DateTime now = DateTime.Now;
+            var result = new StringBuilder().AppendFormat("~/Admin/{0}/files/files/{1}/{2}/{3}/{4}", path, now.Year, now.Month, now.Day, fileName).ToString();
+            path = Path.GetDirectoryName(MapServerPath(result));
             if (!DirectoryExists(path))
             {
                 EnsureDirectory(path);
@@ -254,6 +255,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -265,7 +267,7 @@ namespace FileIO
             try
             {
                 // An existing file is left untouched and the buffer is not written. Any failure is
-                // ignored and the method returns normally.
+                // passed on to the caller.
                 if (!FileExists(path))
                 {
                     EnsureDirectory(GetParentDirectoryPath(path));
@@ -277,6 +279,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -320,6 +323,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -378,9 +382,9 @@ namespace FileIO
         /// <returns>檔案大小(長度)</returns>
         public static int GetFileLength(object path)
         {
-            // FileInfo.Length is a long. The cast keeps the value correct only for files below 2
-            // GB.
-            return (int)new FileInfo((string)path).Length;
+            // FileInfo.Length is a long. The checked cast throws OverflowException for files of 2
+            // GB or more.
+            return checked((int)new FileInfo((string)path).Length);
         }
 
         /// <summary>取得檔案大小(KB)</summary>
@@ -523,6 +527,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -534,8 +539,8 @@ namespace FileIO
             // srcPath不存在
             if (!FileExists(srcPath))
             {
-                // A missing source file is silently skipped. Copy errors are swallowed as well,
-                // and the existing destination is overwritten.
+                // A missing source file is silently skipped. Copy errors are passed on, and the
+                // existing destination is overwritten.
                 return;
             }
             try
@@ -547,6 +552,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -589,6 +595,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -602,8 +609,8 @@ namespace FileIO
             {
                 return;
             }
-            // File.Move fails if destPath already exists. Here that failure, like any other, is
-            // swallowed and the source stays in place.
+            // File.Move fails if destPath already exists. That failure, like any other, is passed
+            // on and the source stays in place.
             try
             {
                 // 設定目標路徑
@@ -613,6 +620,7 @@ namespace FileIO
             }
             catch
             {
+                throw;
             }
         }
 
@@ -623,14 +631,21 @@ namespace FileIO
         {
             Stream input = (Stream)stream;
             // The buffer is sized from Length, so the stream must be seekable. A single Read call
-            // may return fewer bytes than requested. The stream is closed on every path, including
-            // when an exception is thrown.
+            // may return fewer bytes than requested, so reading goes on until the buffer is full or
+            // the stream ends. The stream is closed on every path, including when an exception is
+            // thrown.
             try
             {
                 // 定義儲存空間
                 byte[] buffer = new byte[input.Length];
                 // 讀取資料
-                input.Read(buffer, 0, Convert.ToInt32(input.Length));
+                int read = input.Read(buffer, 0, Convert.ToInt32(input.Length));
+                int count = read;
+                while (count > 0 && read < buffer.Length)
+                {
+                    count = input.Read(buffer, read, buffer.Length - read);
+                    read += count;
+                }
                 return buffer;
             }
             catch (Exception ex)

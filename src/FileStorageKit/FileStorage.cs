@@ -46,8 +46,9 @@ namespace FileStorageKit {
                 throw new ArgumentNullException(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(13992));
             }
             pathPattern = pathPattern.TrimEnd(new Char[] { '/' });
-            // DateTime.Now is read once for each part, using the server's local time.
-            result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(pathPattern, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, fileName).ToString();
+            // DateTime.Now is read once for all parts, using the server's local time.
+            DateTime now = DateTime.Now;
+            result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(pathPattern, now.Year, now.Month, now.Day, fileName).ToString();
             pathPattern = System.IO.Path.GetDirectoryName(result);
             if (DirectoryExists(pathPattern) == false) {
                 EnsureDirectory(pathPattern);
@@ -196,8 +197,7 @@ namespace FileStorageKit {
 
         /// <summary>
         /// Creates an empty file, and its parent folder, only when the file is missing. An existing
-        /// file is left untouched. Any exception is swallowed, so callers cannot tell whether the
-        /// file was made.
+        /// file is left untouched. Any exception is passed on to the caller.
         /// </summary>
         public static void TouchFile(Object path) {
             try {
@@ -212,13 +212,13 @@ namespace FileStorageKit {
                 }
             }
             catch {
-
+                throw;
             }
         }
 
         /// <summary>
         /// Writes the bytes only when no file exists yet. An existing file is kept as it is, and
-        /// failures are swallowed.
+        /// failures are passed on.
         /// </summary>
         public static void WriteBytesToFile(Object path, Object data) {
             try {
@@ -227,14 +227,14 @@ namespace FileStorageKit {
                     // FileInfo.Create opens the file for writing and truncates it if it appeared
                     // after the existence check.
                     using (System.IO.FileStream stream = (System.IO.FileStream)CreateFileInfo(new System.IO.FileInfo((String)path))) {
-                        // data must be a byte array. Any other type throws on the cast, and the
-                        // catch below swallows that too.
+                        // data must be a byte array. Any other type throws on the cast, and that
+                        // is passed on too.
                         WriteStreamBytes(stream, data, 0, ((byte[])data).Length);
                     }
                 }
             }
             catch {
-
+                throw;
             }
         }
 
@@ -256,7 +256,7 @@ namespace FileStorageKit {
                     EnsureParentDirectory(GetParentOf(path));
                     using (System.IO.FileStream stream = (System.IO.FileStream)CreateFileInfo(new System.IO.FileInfo((String)path))) {
                         // The writer is flushed before both usings close. If the write throws, the
-                        // catch hides it and a partial file may remain.
+                        // error is passed on and a partial file may remain.
                         using (System.IO.StreamWriter writer = new System.IO.StreamWriter(stream, (System.Text.Encoding)encoding)) {
                             WriteText(writer, text);
                             FlushWriter(writer);
@@ -265,7 +265,7 @@ namespace FileStorageKit {
                 }
             }
             catch {
-
+                throw;
             }
         }
 
@@ -313,11 +313,11 @@ namespace FileStorageKit {
         }
 
         /// <summary>
-        /// The long length is cast to Int32 without a check. FileInfo throws when the file is
-        /// missing.
+        /// The long length is cast to Int32 with a check that throws OverflowException from 2 GB
+        /// on. FileInfo throws when the file is missing.
         /// </summary>
         public static Int32 GetFileLength(Object path) {
-            return (Int32)GetFileLengthValue(new System.IO.FileInfo((String)path));
+            return checked((Int32)GetFileLengthValue(new System.IO.FileInfo((String)path)));
         }
 
         /// <summary>
@@ -409,7 +409,7 @@ namespace FileStorageKit {
         /// <summary>
         /// Appends text and a line ending, creating the file when it is missing. The StreamWriter's
         /// default UTF-8 is used. The lock keeps lines from different threads from interleaving,
-        /// and errors are swallowed.
+        /// and errors are passed on.
         /// </summary>
         public static void AppendTextLocked(Object path, Object text) {
             try {
@@ -420,13 +420,13 @@ namespace FileStorageKit {
                 }
             }
             catch {
-
+                throw;
             }
         }
 
         /// <summary>
         /// A missing source makes this do nothing. The destination's folder is created and an
-        /// existing destination is overwritten, with errors swallowed.
+        /// existing destination is overwritten, with errors passed on.
         /// </summary>
         public static void CopyFileTo(Object source, Object destination) {
             if (IsFile(source) == false) {
@@ -437,7 +437,7 @@ namespace FileStorageKit {
                 CopyFileInfoTo(new System.IO.FileInfo((String)source), destination, true);
             }
             catch {
-
+                throw;
             }
         }
 
@@ -468,13 +468,13 @@ namespace FileStorageKit {
                 System.IO.File.Move((String)source, target);
             }
             catch {
-
+                throw;
             }
         }
 
         /// <summary>
-        /// File.Move throws when the destination exists. That error, like any other, is swallowed
-        /// here, and the source stays in place.
+        /// File.Move throws when the destination exists. That error, like any other, is passed on,
+        /// and the source stays in place.
         /// </summary>
         public static void MoveFile(Object source, Object destination) {
             if (IsFile(source) == false) {
@@ -485,7 +485,7 @@ namespace FileStorageKit {
                 System.IO.File.Move((String)source, (String)destination);
             }
             catch {
-
+                throw;
             }
         }
 
@@ -497,9 +497,14 @@ namespace FileStorageKit {
         public static Byte[] ReadStreamBytes(Object stream) {
             try {
                 Byte[] buffer = new Byte[GetStreamLength(stream)];
-                // A single Read call may return fewer bytes than asked for. Any unread tail stays
-                // zero.
-                ReadStreamBytesInto(stream, buffer, 0, ToInt32(GetStreamLength(stream)));
+                // A single Read call may return fewer bytes than asked for, so reading goes on
+                // until the buffer is full or the stream ends.
+                Int32 read = ReadStreamBytesInto(stream, buffer, 0, ToInt32(GetStreamLength(stream)));
+                Int32 count = read;
+                while (count > 0 && read < buffer.Length) {
+                    count = ReadStreamBytesInto(stream, buffer, read, buffer.Length - read);
+                    read += count;
+                }
                 return buffer;
             }
             catch (System.Exception exc) {

@@ -38,8 +38,9 @@ namespace FileUtilities
 			}
 			format = format.TrimEnd('/');
 			// Year, month and day fill format slots {0} to {2} and the suffix fills {3}; the parts
-			// come from three separate reads of the clock.
-			string text = new StringBuilder(ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(format, DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, suffix).ToString();
+			// come from one read of the clock.
+			DateTime now = DateTime.Now;
+			string text = new StringBuilder(ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(format, now.Year, now.Month, now.Day, suffix).ToString();
 			format = Path.GetDirectoryName(text);
 			if (!DirectoryExists(format))
 			{
@@ -160,6 +161,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -180,6 +182,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -193,7 +196,7 @@ namespace FileUtilities
 			try
 			{
 				// Any existing file is deleted first, so the write below always starts from an
-				// empty file. Errors anywhere in the method are caught and ignored.
+				// empty file. Errors anywhere in the method are passed on to the caller.
 				if (FileExists(path))
 				{
 					DeleteFileIfExists(path);
@@ -213,6 +216,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -255,8 +259,8 @@ namespace FileUtilities
 
 		public static int GetFileSize(object path)
 		{
-			// The cast to int overflows for files of 2 GiB or more.
-			return (int)new FileInfo((string)path).Length;
+			// The checked cast to int throws OverflowException for files of 2 GiB or more.
+			return checked((int)new FileInfo((string)path).Length);
 		}
 
 		public static double GetFileSizeKilobytes(object path)
@@ -332,6 +336,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -349,6 +354,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -385,6 +391,7 @@ namespace FileUtilities
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -398,11 +405,12 @@ namespace FileUtilities
 			{
 				EnsureDirectory(GetFileDirectoryFullName(destination));
 				// Unlike CopyFile, an existing destination makes File.Move throw, and the
-				// exception is caught and ignored, leaving the source in place.
+				// exception is passed on, leaving the source in place.
 				File.Move((string)source, (string)destination);
 			}
 			catch
 			{
+				throw;
 			}
 		}
 
@@ -413,8 +421,15 @@ namespace FileUtilities
 			{
 				byte[] array = new byte[input.Length];
 				// The length is converted to int, so streams longer than int.MaxValue make this
-				// throw; the stream is closed even on failure.
-				input.Read(array, 0, Convert.ToInt32(input.Length));
+				// throw; the stream is closed even on failure. One Read may return fewer bytes, so
+				// reading goes on until the array is full or the stream ends.
+				int read = input.Read(array, 0, Convert.ToInt32(input.Length));
+				int count = read;
+				while (count > 0 && read < array.Length)
+				{
+					count = input.Read(array, read, array.Length - read);
+					read += count;
+				}
 				return array;
 			}
 			finally
@@ -532,9 +547,16 @@ namespace FileUtilities
 				fileInfo.Create().Close();
 			}
 			StreamWriter streamWriter = new StreamWriter((string)path, false, Encoding.UTF8);
-			streamWriter.Write((string)content);
-			streamWriter.Flush();
-			streamWriter.Close();
+			try
+			{
+				streamWriter.Write((string)content);
+				streamWriter.Flush();
+			}
+			finally
+			{
+				// Close runs even if writing fails, so the file handle is not left open.
+				streamWriter.Close();
+			}
 		}
 
 		public static void OverwriteFileWithEncoding(object path, object content, object encodingName)
@@ -551,9 +573,15 @@ namespace FileUtilities
 			// The encoding is looked up by name, and an unknown name throws before anything is
 			// written.
 			StreamWriter streamWriter = new StreamWriter((string)path, false, Encoding.GetEncoding((string)encodingName));
-			streamWriter.Write((string)content);
-			streamWriter.Flush();
-			streamWriter.Close();
+			try
+			{
+				streamWriter.Write((string)content);
+				streamWriter.Flush();
+			}
+			finally
+			{
+				streamWriter.Close();
+			}
 		}
 
 		public static void ServeFileByType(object path)

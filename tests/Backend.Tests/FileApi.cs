@@ -11,7 +11,8 @@ namespace Backend.Tests
     /// <summary>
     /// The four file-helper classes under one set of names, so that each job's test runs on all
     /// four. FormattedPath and DatedPath take a top folder and build "top/cat/a.txt" and
-    /// "top/year/month/day/a.txt" in each class's own way.
+    /// "top/year/month/day/a.txt" in each class's own way; FileIO's, which build site paths, are
+    /// tested in WebTests.
     /// </summary>
     internal class FileApi
     {
@@ -55,8 +56,6 @@ namespace Backend.Tests
             },
             ["FileIO"] = new FileApi
             {
-                FormattedPath = top => new FIO().FormatPathWithDirectory(top + "/{0}/{1}", "cat", "a.txt"),
-                DatedPath = top => new FIO().DatedPathWithDirectory<object>(top + "/{0}/{1}/{2}/{3}", "a.txt"),
                 InsertIndex = FIO.AppendIndexBeforeExtension, IndexedName = FIO.BuildUniqueFileName,
                 DirectoryExists = FIO.DirectoryExists, FileExists = FIO.FileExists, IsDirectoryEmpty = FIO.IsFolderEmpty,
                 HasFiles = FIO.NoFilesMatchPattern, HasFilesInTree = FIO.NoFilesMatchPatternRecursive,

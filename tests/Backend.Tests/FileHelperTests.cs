@@ -13,7 +13,10 @@ namespace Backend.Tests
     /// </summary>
     public class FileHelperTests
     {
-        [Theory, MemberData(nameof(FileApi.Names), MemberType = typeof(FileApi))]
+        /// <summary>
+        /// FileIO builds site paths, so its storage paths are tested in a web request (WebTests).
+        /// </summary>
+        [Theory, InlineData("FileHelpers"), InlineData("FileStorageKit"), InlineData("FileUtilities")]
         public void StoragePathsAreBuiltAndTheirFolderCreated(string name)
         {
             FileApi api = FileApi.All[name];
@@ -127,6 +130,9 @@ namespace Backend.Tests
 
             api.Recreate(file);
             Assert.Equal(0, new FileInfo(file).Length);
+
+            // A failed write is reported: here the folder part names a file.
+            Assert.Throws<IOException>(() => api.WriteText(Path.Combine(file, "t.txt"), "lost"));
             Directory.Delete(folder, true);
         }
 
@@ -147,6 +153,7 @@ namespace Backend.Tests
             MemoryStream stream = new MemoryStream(bytes);
             Assert.Equal(bytes, api.ReadStream(stream));
             Assert.False(stream.CanRead);
+            Assert.Equal(bytes, api.ReadStream(new ChunkedStream(bytes)));
 
             Assert.Equal(3, api.CountLines(file));
             Assert.Equal(13, api.Size(file));
@@ -207,7 +214,7 @@ namespace Backend.Tests
             Assert.Equal("data", File.ReadAllText(copy));
             Assert.True(File.Exists(source));
 
-            api.Move(source, copy);
+            Assert.Throws<IOException>(() => api.Move(source, copy));
             Assert.True(File.Exists(source));
             string moved = Path.Combine(folder, "moved", "m.txt");
             api.Move(source, moved);
@@ -218,6 +225,9 @@ namespace Backend.Tests
             api.MoveInto(moved, into);
             Assert.False(File.Exists(moved));
             Assert.True(File.Exists(into + ResourceLookup.Sla8iaY2ch(8962) + "m.txt"));
+            File.WriteAllText(moved, "again");
+            Assert.Throws<IOException>(() => api.MoveInto(moved, copy));
+            Assert.True(File.Exists(moved));
 
             api.DeleteFile(copy);
             api.DeleteFile(copy);
@@ -227,6 +237,21 @@ namespace Backend.Tests
             Assert.Empty(Directory.GetFileSystemEntries(folder));
             api.DeleteDirectory(folder);
             Assert.False(Directory.Exists(folder));
+        }
+
+        /// <summary>
+        /// A stream that hands out at most four bytes a read, as network streams may.
+        /// </summary>
+        private class ChunkedStream : MemoryStream
+        {
+            public ChunkedStream(byte[] bytes) : base(bytes)
+            {
+            }
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                return base.Read(buffer, offset, Math.Min(count, 4));
+            }
         }
     }
 }

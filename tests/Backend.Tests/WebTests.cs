@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using b3c5uQbiQqmUmk1YWwP;
 using Example;
@@ -6,7 +7,8 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Jobs 9 and 10, in a running ASP.NET application hosted by the example.
+    /// Jobs 9 and 10, and FileIO's storage paths (job 1), in a running ASP.NET application hosted
+    /// by the example.
     /// </summary>
     public class WebTests
     {
@@ -16,6 +18,17 @@ namespace Backend.Tests
         public void MapPathJoinsTheWebRootAndTheVirtualPath(string name)
         {
             Assert.Equal(Path.Combine(Runner.Root, "x/y.txt"), Runner.Get("helper=" + name + "&file=~/x/y.txt").Body);
+        }
+
+        [Fact]
+        public void FileIOStoragePathsAreBuiltAndTheirFolderCreatedUnderTheSite()
+        {
+            DateTime today = DateTime.Now;
+            string dated = today.Year + "/" + today.Month + "/" + today.Day;
+            string[] paths = Runner.Get("folder=up/&file=a.txt").Body.Split(' ');
+            Assert.Equal(new[] { "~/Admin/up/files/cat/a.txt", "~/Admin/up/files/files/" + dated + "/a.txt" }, paths);
+            Assert.True(Directory.Exists(Path.Combine(Runner.Root, "Admin/up/files/cat")));
+            Assert.True(Directory.Exists(Path.Combine(Runner.Root, "Admin/up/files/files", dated)));
         }
 
         [Theory, MemberData(nameof(FileApi.Names), MemberType = typeof(FileApi))]
