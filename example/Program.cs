@@ -122,7 +122,7 @@ namespace Example
     {
         public static readonly Dictionary<string, Func<object, string>> MapPaths = new Dictionary<string, Func<object, string>>
         {
-            ["FileHelpers"] = FileHelpers.FileHelper.MapPath2,
+            ["FileHelpers"] = FileHelpers.FileHelper.MapServerPath,
             ["FileIO"] = FileIO.FileHelper.MapServerPath,
             ["FileStorageKit"] = FileStorageKit.FileStorage.MapServerPath,
             ["FileUtilities"] = FileUtilities.FileHelper.MapServerPath,

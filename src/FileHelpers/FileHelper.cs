@@ -82,7 +82,7 @@ namespace FileHelpers
 
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static string MapPath2(object path)
+        public static string MapServerPath(object path)
         {
             // This works only during a web request. Outside one, HttpContext.Current is null and
             // the call throws NullReferenceException.
@@ -100,7 +100,7 @@ namespace FileHelpers
 
             // The separator comes from the resource table. A name without it gives "" rather than
             // an unnumbered name.
-            int dotIndex = LastIndexOf2(fileName, GetResourceString(2274));
+            int dotIndex = LastIndexOfText(fileName, GetResourceString(2274));
             if (dotIndex == -1)
             {
                 return "";
@@ -108,12 +108,12 @@ namespace FileHelpers
 
             // The suffix goes before the last separator, so only the final extension is kept after
             // the number.
-            string result = (string)ConcatFour(Substring2(fileName, 0, dotIndex), GetResourceString(3048), index.ToString(), Substring2(fileName, dotIndex, GetStringLength(fileName) - dotIndex));
+            string result = (string)ConcatFour(SubstringOf(fileName, 0, dotIndex), GetResourceString(3048), index.ToString(), SubstringOf(fileName, dotIndex, GetStringLength(fileName) - dotIndex));
             // An index of -1 means no number is added. The name is rebuilt from its two halves,
             // which leaves it as it came in.
             if (index == -1)
             {
-                result = (string)ConcatTwo(Substring2(fileName, 0, dotIndex), Substring2(fileName, dotIndex, GetStringLength(fileName) - dotIndex));
+                result = (string)ConcatTwo(SubstringOf(fileName, 0, dotIndex), SubstringOf(fileName, dotIndex, GetStringLength(fileName) - dotIndex));
             }
 
             return result;
@@ -188,7 +188,7 @@ namespace FileHelpers
 
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static bool HasNoFiles(object path, object pattern)
+        public static bool HasFiles(object path, object pattern)
         {
             bool result;
             try
@@ -213,7 +213,7 @@ namespace FileHelpers
 
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static bool HasNoFilesInTree(object path, object pattern, bool recursive)
+        public static bool HasFilesInTree(object path, object pattern, bool recursive)
         {
             bool result;
             try
@@ -395,7 +395,7 @@ namespace FileHelpers
             using (StreamReader reader = new StreamReader((string)path))
             {
                 int count = 0;
-                while (ReadLine2(reader) != null)
+                while (ReadLineFrom(reader) != null)
                 {
                     count++;
 
@@ -702,7 +702,7 @@ namespace FileHelpers
             StreamReader reader = new StreamReader((string)path, (Encoding)encoding);
             try
             {
-                return (string)ReadToEnd2(reader);
+                return (string)ReadToEndText(reader);
 
             }
             catch (Exception ex)
@@ -928,7 +928,7 @@ namespace FileHelpers
             byte[] buffer = null;
             // OpenRead throws before the try when the file is missing, so the finally block never
             // sees an unopened stream.
-            FileStream stream = (FileStream)OpenRead2(new System.IO.FileInfo((string)path));
+            FileStream stream = (FileStream)OpenReadFile(new System.IO.FileInfo((string)path));
             try
             {
                 // The stream length must fit in an int, or Convert.ToInt32 throws
@@ -987,13 +987,13 @@ namespace FileHelpers
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static int LastIndexOf2(object value, object search)
+        internal static int LastIndexOfText(object value, object search)
         {
             return ((string)value).LastIndexOf((string)search);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object Substring2(object value, int startIndex, int length)
+        internal static object SubstringOf(object value, int startIndex, int length)
         {
             return ((string)value).Substring(startIndex, length);
         }
@@ -1160,7 +1160,7 @@ namespace FileHelpers
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static object MapPathOf(object path)
         {
-            return MapPath2(path);
+            return MapServerPath(path);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -1176,7 +1176,7 @@ namespace FileHelpers
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ReadLine2(object reader)
+        internal static object ReadLineFrom(object reader)
         {
             return ((System.IO.TextReader)reader).ReadLine();
         }
@@ -1319,7 +1319,7 @@ namespace FileHelpers
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object ReadToEnd2(object reader)
+        internal static object ReadToEndText(object reader)
         {
             return ((TextReader)reader).ReadToEnd();
         }
@@ -1426,7 +1426,7 @@ namespace FileHelpers
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object OpenRead2(object fileInfo)
+        internal static object OpenReadFile(object fileInfo)
         {
             return ((FileInfo)fileInfo).OpenRead();
         }

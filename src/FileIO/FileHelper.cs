@@ -73,18 +73,18 @@ namespace FileIO
         }
 
         /// <summary>在檔名最後一個分隔字元前插入序號</summary>
-        /// <param name="path">檔案名</param>
-        /// <param name="lenth">序號(-1 表示不插入)</param>
+        /// <param name="fileName">檔案名</param>
+        /// <param name="index">序號(-1 表示不插入)</param>
         /// <returns>檔名</returns>
-        public static string AppendIndexBeforeExtension(object path, int lenth)
+        public static string AppendIndexBeforeExtension(object fileName, int index)
         {
             string result = "";
             // Null or empty input returns an empty string rather than throwing.
-            if (string.IsNullOrEmpty((string)path))
+            if (string.IsNullOrEmpty((string)fileName))
             {
                 return result;
             }
-            string name = (string)path;
+            string name = (string)fileName;
             int position = name.LastIndexOf(LookupString(2274));
             // If the separator does not occur, the result is an empty string, not the unchanged
             // name.
@@ -94,9 +94,9 @@ namespace FileIO
             }
             // Any index other than -1 is inserted, including negative values. With -1 the name is
             // rebuilt from its two halves and so comes back unchanged.
-            if (lenth != -1)
+            if (index != -1)
             {
-                return name.Substring(0, position) + LookupString(3048) + lenth.ToString() + name.Substring(position, name.Length - position);
+                return name.Substring(0, position) + LookupString(3048) + index.ToString() + name.Substring(position, name.Length - position);
             }
             return name.Substring(0, position) + name.Substring(position, name.Length - position);
         }
@@ -173,7 +173,7 @@ namespace FileIO
         /// <param name="path">目錄</param>
         /// <param name="filter">檔名之篩選條件</param>
         /// <returns>是否有檔案</returns>
-        public static bool NoFilesMatchPattern(object path, object filter)
+        public static bool FilesMatchPattern(object path, object filter)
         {
             bool hasFiles = false;
             try
@@ -197,7 +197,7 @@ namespace FileIO
         /// <param name="filter">檔名之篩選條件</param>
         /// <param name="containSubDir">是否包含子目錄</param>
         /// <returns>是否有檔案</returns>
-        public static bool NoFilesMatchPatternRecursive(object path, object filter, bool containSubDir)
+        public static bool FilesMatchPatternRecursive(object path, object filter, bool containSubDir)
         {
             bool hasFiles = false;
             try

@@ -169,7 +169,7 @@ namespace FileStorageKit {
         /// Searches the subfolders too when recursive is set. It returns true when any matching
         /// file is found.
         /// </summary>
-        public static Boolean HasNoFilesRecursive(Object path, Object pattern, Boolean recursive) {
+        public static Boolean HasMatchingFilesRecursive(Object path, Object pattern, Boolean recursive) {
             Boolean result = false;
             try {
                 if (((Array)ListFilesMatching(path, pattern, recursive)).Length == 0) {
@@ -272,7 +272,7 @@ namespace FileStorageKit {
         /// <summary>
         /// Maps the path only when the folder exists. The mapped result is discarded.
         /// </summary>
-        public static void TouchExistingDirectory(Object path) {
+        public static void MapExistingDirectory(Object path) {
             if (IsDirectory(path) == false) {
                 return;
             }
@@ -282,7 +282,7 @@ namespace FileStorageKit {
         /// <summary>
         /// Maps the path only when the file exists. The mapped result is discarded.
         /// </summary>
-        public static void TouchExistingFile(Object path) {
+        public static void MapExistingFile(Object path) {
             if (IsFile(path) == false) {
                 return;
             }
@@ -576,7 +576,7 @@ namespace FileStorageKit {
         /// Empties the folder but keeps the folder itself. Files are deleted first, then each
         /// subfolder with all its contents. A missing folder does nothing.
         /// </summary>
-        public static void DeleteFiles(Object path) {
+        public static void DeleteDirectoryContents(Object path) {
             if (IsDirectory(path) == false) {
                 return;
             }

@@ -54,7 +54,7 @@ namespace FileUtilities
 			return HttpContext.Current.Server.MapPath((string)path);
 		}
 
-		public static string ExtractAfterLastMarker(object fileName, int index)
+		public static string AppendIndexToFileName(object fileName, int index)
 		{
 			string result = "";
 			string text = (string)fileName;
