@@ -82,7 +82,7 @@ namespace Extensions
             {
                 // A null value counts as default text; otherwise the string form must equal the
                 // looked-up text exactly.
-                return value.ToString() == (string)LookupText(2222);
+                return value.ToString() == LookupText(2222);
             }
             return true;
         }
@@ -92,7 +92,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14356));
+            return Regex.IsMatch(value.ToString(), LookupText(14356));
         }
         public static bool IsNotMatchingPattern(this object value)
         {
@@ -102,7 +102,7 @@ namespace Extensions
                 // which returns false for null.
                 return true;
             }
-            return !Regex.IsMatch(value.ToString(), (string)LookupText(14356));
+            return !Regex.IsMatch(value.ToString(), LookupText(14356));
         }
         public static bool IsNumber(this object value)
         {
@@ -143,7 +143,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14370));
+            return Regex.IsMatch(value.ToString(), LookupText(14370));
         }
 
         public static bool MatchesPatternTwo(this object value)
@@ -152,7 +152,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14448));
+            return Regex.IsMatch(value.ToString(), LookupText(14448));
         }
 
         public static bool MatchesPatternThree(this object value)
@@ -161,7 +161,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14468));
+            return Regex.IsMatch(value.ToString(), LookupText(14468));
         }
 
         public static bool MatchesPatternFour(this object value)
@@ -170,7 +170,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14538));
+            return Regex.IsMatch(value.ToString(), LookupText(14538));
         }
         public static bool MatchesPatternFive(this object value)
         {
@@ -178,7 +178,7 @@ namespace Extensions
             {
                 return false;
             }
-            return Regex.IsMatch(value.ToString(), (string)LookupText(14614));
+            return Regex.IsMatch(value.ToString(), LookupText(14614));
         }
         public static bool MatchesRegex(this object value, object pattern)
         {
@@ -195,21 +195,21 @@ namespace Extensions
             string text = type.Name;
             // All three looked-up fragments must appear in the type name; the first missing one
             // returns false.
-            if (!text.Contains((string)LookupText(2524)))
+            if (!text.Contains(LookupText(2524)))
             {
                 return false;
             }
-            if (!text.Contains((string)LookupText(14710)))
+            if (!text.Contains(LookupText(14710)))
             {
                 return false;
             }
-            return text.Contains((string)LookupText(14718));
+            return text.Contains(LookupText(14718));
         }
         public static bool StartsWithPrefixA(this object value)
         {
             // A non-string argument throws InvalidCastException; null is treated as an empty
             // string.
-            return ((string)(value ?? "")).StartsWith((string)LookupText(14748));
+            return ((string)(value ?? "")).StartsWith(LookupText(14748));
         }
         public static bool MatchesPatternSix(this object value)
         {
@@ -219,10 +219,10 @@ namespace Extensions
 
         public static bool StartsWithPrefixB(this object value)
         {
-            return ((string)(value ?? "")).StartsWith((string)LookupText(14872));
+            return ((string)(value ?? "")).StartsWith(LookupText(14872));
         }
 
-        internal static object LookupText(int id)
+        internal static string LookupText(int id)
         {
             return ResourceLookup.Sla8iaY2ch(id);
         }

@@ -119,7 +119,7 @@ namespace ValueChecks
             return true;
         }
 
-        public static bool IsNullOrMatchesPattern(this object thisValue)
+        public static bool IsNullOrZero(this object thisValue)
         {
             if (thisValue is null)
             {
@@ -188,7 +188,7 @@ namespace ValueChecks
             return DateTime.TryParse(thisValue.ToString(), out value);
         }
 
-        public static bool MatchesPatternTwo(this object thisValue)
+        public static bool MatchesIntPattern(this object thisValue)
         {
             if (thisValue is null)
             {
@@ -198,7 +198,7 @@ namespace ValueChecks
             return Regex.IsMatch(thisValue.ToString(), IntPattern);
         }
 
-        public static bool MatchesPatternThree(this object thisValue)
+        public static bool MatchesDecimalPattern(this object thisValue)
         {
             if (thisValue is null)
             {
@@ -208,7 +208,7 @@ namespace ValueChecks
             return Regex.IsMatch(thisValue.ToString(), DecimalPattern);
         }
 
-        public static bool MatchesPatternFour(this object thisValue)
+        public static bool MatchesEmailPattern(this object thisValue)
         {
             if (thisValue is null)
             {
@@ -218,7 +218,7 @@ namespace ValueChecks
             return Regex.IsMatch(thisValue.ToString(), EmailPattern);
         }
 
-        public static bool MatchesPatternFive(this object thisValue)
+        public static bool MatchesPhoneNoPattern(this object thisValue)
         {
             if (thisValue is null)
             {
@@ -228,7 +228,7 @@ namespace ValueChecks
             return Regex.IsMatch(thisValue.ToString(), PhoneNoPattern);
         }
 
-        public static bool MatchesPatternSix(this object thisValue)
+        public static bool MatchesUrlPattern(this object thisValue)
         {
             if (thisValue is null)
             {

@@ -78,7 +78,7 @@ namespace SqlSugarRepository
 
 		private static string LookupText(int id)
 		{
-			return (string)ResourceLookup.Sla8iaY2ch(id);
+			return ResourceLookup.Sla8iaY2ch(id);
 		}
 
 		public SqlBuilder(DbRepository db)

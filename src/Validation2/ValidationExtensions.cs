@@ -39,14 +39,14 @@ namespace Validation2
                 return true;
             // Only an empty ToString result counts as empty, so whitespace such as " " returns
             // false.
-            return (string)(value.ToString()) == "";
+            return value.ToString() == "";
         }
 
         public static bool IsNullOrEmptyGuid(this Guid? value)
         {
             if (value is null)
                 return true;
-            return (Guid)value == Guid.Empty;
+            return value == Guid.Empty;
         }
         public static bool IsEmptyGuid(this Guid value)
         {
@@ -56,7 +56,7 @@ namespace Validation2
         {
             if (value == null || value == DBNull.Value)
                 return false;
-            return (string)(value.ToString()) != "";
+            return value.ToString() != "";
         }
         public static bool HasItems(this IEnumerable<object> value)
         {
@@ -65,10 +65,10 @@ namespace Validation2
                 return false;
             return true;
         }
-        public static bool IsNullOrConstantText(this object value)
+        public static bool IsNullOrZero(this object value)
         {
             // Only the exact text "0" counts, so "0.0" or "00" return false.
-            return value == null || (string)(value.ToString()) == "0";
+            return value == null || value.ToString() == "0";
         }
         public static bool IsPatternMatch(this object value)
         {
@@ -126,7 +126,7 @@ namespace Validation2
                 return false;
             return Regex.IsMatch(value.ToString(), @"^(13[4,5,6,7,8,9]|15[0,8,9,1,7]|188|187)\d{8}$");
         }
-        public static bool MatchesFormatD(this object value)
+        public static bool MatchesPhoneNoPattern(this object value)
         {
             if (value is null)
                 return false;
@@ -148,28 +148,27 @@ namespace Validation2
 
         public static bool HasSpecialTypeName(this Type value)
         {
-            // Checks the simple type name, not the assembly name, despite the variable name.
-            var assemblyName = value.Name;
-            if (assemblyName.Contains("<PrivateImplementationDetails>{"))
+            var typeName = value.Name;
+            if (typeName.Contains("<PrivateImplementationDetails>{"))
                 return true;
-            if (assemblyName.Contains("<>f__AnonymousType"))
+            if (typeName.Contains("<>f__AnonymousType"))
                 return true;
-            if (assemblyName.Contains("window_"))
+            if (typeName.Contains("window_"))
                 return true;
             return false;
         }
-        public static bool StartsWithPrefixA(this object value)
+        public static bool StartsWithMarker(this object value)
         {
             // Null becomes "", so it always returns false.
             return (value ?? "").ToString().StartsWith("-9");
         }
-        public static bool MatchesRegexOrEmpty(this object value)
+        public static bool MatchesMarkerRegex(this object value)
         {
             // Requires "-9" followed by at least one digit: "-912" is true, "-9" alone and null
             // are false.
             return (value ?? "").ToString().MatchesRegex(@"^-9\d{1,}$");
         }
-        public static bool StartsWithPrefixB(this object value)
+        public static bool StartsWithPrefix(this object value)
         {
             return (value ?? "").ToString().StartsWith("-8");
         }

@@ -72,23 +72,23 @@ namespace Backend.Tests
             Assert.False(V.HasItems(null));
             Assert.True(V.IsNullOrPlaceholder(Guid.Empty));
             Assert.False(V.IsNullOrPlaceholder(""));
-            Assert.True(V.MatchesRegex("2024-02-31"));
-            Assert.False(V.MatchesRegex("1899-01-01"));
-            Assert.True(V.DoesNotMatchRegex(null));
+            Assert.True(V.MatchesDatePattern("2024-02-31"));
+            Assert.False(V.MatchesDatePattern("1899-01-01"));
+            Assert.True(V.DoesNotMatchDatePattern(null));
             Assert.True(V.IsNumeric("-3"));
             Assert.True(V.IsGuid(Some));
             Assert.True(V.IsDateTime("2024-03-05 10:00"));
-            Assert.True(V.MatchesPatternOne("2020-01-01 12:5"));
-            Assert.True(V.MatchesPatternTwo("-.5"));
-            Assert.False(V.MatchesPatternTwo("5."));
+            Assert.True(V.MatchesDateTimePattern("2020-01-01 12:5"));
+            Assert.True(V.MatchesDecimalPattern("-.5"));
+            Assert.False(V.MatchesDecimalPattern("5."));
             Assert.True(V.MatchesPatternThree("user.name@x"));
             Assert.False(V.MatchesPatternThree("short"));
             Assert.True(V.MatchesPatternFour("a+b_c"));
             Assert.False(V.MatchesPatternFour("a@bcd"));
-            Assert.True(V.MatchesPatternFive("ann.lee@mail.example.com"));
-            Assert.False(V.MatchesPatternFive("Ann@mail.com"));
-            Assert.True(V.MatchesRegexObject("abc", "^a"));
-            Assert.Throws<InvalidCastException>(() => V.MatchesRegexObject("abc", 1));
+            Assert.True(V.MatchesEmailPattern("ann.lee@mail.example.com"));
+            Assert.False(V.MatchesEmailPattern("Ann@mail.com"));
+            Assert.True(V.MatchesRegex("abc", "^a"));
+            Assert.Throws<InvalidCastException>(() => V.MatchesRegex("abc", 1));
         }
 
         [Fact]
@@ -102,8 +102,8 @@ namespace Backend.Tests
             Assert.True(V2.IsEmptyGuid(Guid.Empty));
             Assert.True(V2.IsNotNullOrEmpty("x"));
             Assert.True(V2.HasItems(new object[] { null }));
-            Assert.True(V2.IsNullOrConstantText(0));
-            Assert.False(V2.IsNullOrConstantText("0.0"));
+            Assert.True(V2.IsNullOrZero(0));
+            Assert.False(V2.IsNullOrZero("0.0"));
             Assert.True(V2.IsPatternMatch("1.5"));
             Assert.False(V2.IsPatternMatch("15"));
             Assert.True(V2.IsNotPatternMatch(null));
@@ -114,16 +114,16 @@ namespace Backend.Tests
             Assert.True(V2.MatchesFormatB("15012345678"));
             Assert.False(V2.MatchesFormatB("15412345678"));
             Assert.True(V2.MatchesFormatC("18812345678"));
-            Assert.True(V2.MatchesFormatD("19912345678"));
+            Assert.True(V2.MatchesPhoneNoPattern("19912345678"));
             Assert.True(V2.MatchesFormatE("1991234"));
             Assert.True(V2.MatchesRegex("abc", "c$"));
             Assert.True(V2.HasSpecialTypeName(new { A = 1 }.GetType()));
             Assert.False(V2.HasSpecialTypeName(typeof(string)));
-            Assert.True(V2.StartsWithPrefixA("-91"));
-            Assert.False(V2.StartsWithPrefixA(null));
-            Assert.True(V2.MatchesRegexOrEmpty("-912"));
-            Assert.False(V2.MatchesRegexOrEmpty("-9"));
-            Assert.True(V2.StartsWithPrefixB("-80"));
+            Assert.True(V2.StartsWithMarker("-91"));
+            Assert.False(V2.StartsWithMarker(null));
+            Assert.True(V2.MatchesMarkerRegex("-912"));
+            Assert.False(V2.MatchesMarkerRegex("-9"));
+            Assert.True(V2.StartsWithPrefix("-80"));
         }
 
         [Fact]
@@ -137,23 +137,23 @@ namespace Backend.Tests
             Assert.True(VC.IsEmptyGuid(default(Guid)));
             Assert.False(VC.HasText(""));
             Assert.True(VC.HasAnyItems(new object[] { "x" }));
-            Assert.True(VC.IsNullOrMatchesPattern("0"));
+            Assert.True(VC.IsNullOrZero("0"));
             Assert.True(VC.MatchesPatternOne("v1.25"));
             Assert.False(VC.MatchesPatternOne("125"));
             Assert.False(VC.IsNullOrNotMatchingPattern("1.5"));
             Assert.True(VC.IsNumeric("7"));
             Assert.True(VC.IsGuid(Some.ToString("N")));
             Assert.True(VC.IsDateTime("2024-03-05"));
-            Assert.True(VC.MatchesPatternTwo("-42"));
-            Assert.False(VC.MatchesPatternTwo("4.2"));
-            Assert.True(VC.MatchesPatternThree("4.2"));
-            Assert.False(VC.MatchesPatternThree("4.2.1"));
-            Assert.True(VC.MatchesPatternFour("ann@example.com"));
-            Assert.False(VC.MatchesPatternFour("ann.example.com"));
-            Assert.True(VC.MatchesPatternFive("13812345678"));
-            Assert.False(VC.MatchesPatternFive("12812345678"));
-            Assert.True(VC.MatchesPatternSix("https://example.com/a?b=1"));
-            Assert.False(VC.MatchesPatternSix("example.com"));
+            Assert.True(VC.MatchesIntPattern("-42"));
+            Assert.False(VC.MatchesIntPattern("4.2"));
+            Assert.True(VC.MatchesDecimalPattern("4.2"));
+            Assert.False(VC.MatchesDecimalPattern("4.2.1"));
+            Assert.True(VC.MatchesEmailPattern("ann@example.com"));
+            Assert.False(VC.MatchesEmailPattern("ann.example.com"));
+            Assert.True(VC.MatchesPhoneNoPattern("13812345678"));
+            Assert.False(VC.MatchesPhoneNoPattern("12812345678"));
+            Assert.True(VC.MatchesUrlPattern("https://example.com/a?b=1"));
+            Assert.False(VC.MatchesUrlPattern("example.com"));
             Assert.True(VC.MatchesRegex(12, @"^\d+$"));
             Assert.False(VC.TypeNameMatches(typeof(int?)));
             Assert.True(VC.StartsWithMarker("-95"));

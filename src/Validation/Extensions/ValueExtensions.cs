@@ -9,17 +9,6 @@ namespace Validation.Extensions
     using System.Text.RegularExpressions;
     internal static class ValueExtensions
     {
-        private sealed class ValueMatcher
-        {
-            public string thisValue;
-
-            /// <summary>
-            /// Equality test: the candidate matches only when it equals thisValue, so "bc" does
-            /// not match "abcd".
-            /// </summary>
-            internal bool Matches(string it) => it == thisValue;
-        }
-
         /// <summary>
         /// Check if a value is between Min and Max 
         /// </summary>
@@ -47,14 +36,13 @@ namespace Validation.Extensions
         public static bool IsOneOf<T>(this T item, params T[] values)
         {
             // Uses the default equality comparer for T; a null values array throws.
-            return Enumerable.Contains(values, item);
+            return values.Contains(item);
         }
         public static bool IsAnyOf(this object value, params string[] inValues)
         {
-            ValueMatcher matcher = new ValueMatcher();
             // A value that is not a string gives a null thisValue, which no listed string matches.
-            matcher.thisValue = value as string;
-            return inValues.Any(matcher.Matches);
+            string thisValue = value as string;
+            return inValues.Any(it => it == thisValue);
         }
 
         public static bool IsNullOrEmpty(this object value)
@@ -74,21 +62,7 @@ namespace Validation.Extensions
             {
                 return true;
             }
-            Guid? nullableGuid = value;
-            Guid empty = Guid.Empty;
-            bool? isDefault;
-            if (nullableGuid.HasValue)
-            {
-                bool valueOrDefault = nullableGuid.GetValueOrDefault() == empty;
-                isDefault = valueOrDefault;
-            }
-            else
-            {
-                isDefault = null;
-            }
-            // Reached only with a value present, so this is true exactly when the value equals
-            // Guid.Empty.
-            return isDefault == true;
+            return value == Guid.Empty;
         }
 
         public static bool IsEmptyGuid(this Guid value)
@@ -123,7 +97,7 @@ namespace Validation.Extensions
             return value == null || value.ToString() == "00000000-0000-0000-0000-000000000000";
         }
 
-        public static bool MatchesRegex(this object value)
+        public static bool MatchesDatePattern(this object value)
         {
             if (value == null)
             {
@@ -134,11 +108,11 @@ namespace Validation.Extensions
             return Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31)$");
         }
 
-        public static bool DoesNotMatchRegex(this object value)
+        public static bool DoesNotMatchDatePattern(this object value)
         {
             if (value == null)
             {
-                // Mirror of MatchesRegex except null returns true here.
+                // Mirror of MatchesDatePattern except null returns true here.
                 return true;
             }
             return !Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31)$");
@@ -177,7 +151,7 @@ namespace Validation.Extensions
             return DateTime.TryParse(value.ToString(), out dateTime);
         }
 
-        public static bool MatchesPatternOne(this object value)
+        public static bool MatchesDateTimePattern(this object value)
         {
             if (value == null)
             {
@@ -188,7 +162,7 @@ namespace Validation.Extensions
             return Regex.IsMatch(value.ToString(), "^(19[0-9]{2}|2[0-9]{3})-(0[1-9]|1[012])-([123]0|[012][1-9]|31) [0-5][0-9]:[0-5][0-9]?$");
         }
 
-        public static bool MatchesPatternTwo(this object value)
+        public static bool MatchesDecimalPattern(this object value)
         {
             if (value == null)
             {
@@ -218,7 +192,7 @@ namespace Validation.Extensions
             return Regex.IsMatch(value.ToString(), "^[-_a-zA-Z0-9\\.+]{4,28}$");
         }
 
-        public static bool MatchesPatternFive(this object value)
+        public static bool MatchesEmailPattern(this object value)
         {
             if (value == null)
             {
@@ -229,7 +203,7 @@ namespace Validation.Extensions
             return Regex.IsMatch(value.ToString(), "^[a-z0-9]{1}[-_a-z0-9\\.]+@[-_a-z0-9\\.]+\\.[a-z]{2,5}$");
         }
 
-        public static bool MatchesRegexObject(this object value, object pattern)
+        public static bool MatchesRegex(this object value, object pattern)
         {
             if (value == null)
             {
@@ -240,7 +214,7 @@ namespace Validation.Extensions
             return new Regex((string)pattern).IsMatch(value.ToString());
         }
 
-        public static bool MemberNameMatches(this Type type)
+        public static bool TypeNameMatches(this Type type)
         {
             string text = type.Name;
             if (!text.Contains(LookupString(2524)))
@@ -263,7 +237,7 @@ namespace Validation.Extensions
 
         public static bool MatchesRegexOrNull(this object value)
         {
-            return MatchesRegexObject(value ?? "", LookupString(14814));
+            return MatchesRegex(value ?? "", LookupString(14814));
         }
 
         public static bool HasLeadingText(this object value)
@@ -283,7 +257,7 @@ namespace Validation.Extensions
 
         private static string LookupString(int id)
         {
-            return (string)global::b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(id);
+            return global::b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(id);
         }
     }
 }
