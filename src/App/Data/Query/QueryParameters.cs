@@ -49,56 +49,56 @@ namespace App.Data.Query {
         /// The row reference itself is kept, not a copy, so later edits to the DataRow are seen
         /// through GetRow.
         /// </summary>
-        public void SetRow(System.Data.DataRow a) {
-            row = a;
+        public void SetRow(System.Data.DataRow value) {
+            row = value;
         }
         public int GetPageIndex() {
             return pageIndex;
         }
-        public void SetPageIndex(int a) {
-            pageIndex = a;
+        public void SetPageIndex(int value) {
+            pageIndex = value;
         }
         public int GetPageSize() {
             return pageSize;
         }
-        public void SetPageSize(int a) {
-            pageSize = a;
+        public void SetPageSize(int value) {
+            pageSize = value;
         }
         public int GetOffset() {
             return offset;
         }
-        public void SetOffset(int a) {
-            offset = a;
+        public void SetOffset(int value) {
+            offset = value;
         }
         public int GetLimit() {
             return limit;
         }
-        public void SetLimit(int a) {
-            limit = a;
+        public void SetLimit(int value) {
+            limit = value;
         }
         public int GetRowCount() {
             return rowCount;
         }
-        public void SetRowCount(int a) {
-            rowCount = a;
+        public void SetRowCount(int value) {
+            rowCount = value;
         }
         public string GetTableName() {
             return tableName;
         }
-        public void SetTableName(string a) {
-            tableName = a;
+        public void SetTableName(string value) {
+            tableName = value;
         }
         public bool GetDistinct() {
             return distinct;
         }
-        public void SetDistinct(bool a) {
-            distinct = a;
+        public void SetDistinct(bool value) {
+            distinct = value;
         }
         public string GetSelectColumns() {
             return selectColumns;
         }
-        public void SetSelectColumns(string a) {
-            selectColumns = a;
+        public void SetSelectColumns(string value) {
+            selectColumns = value;
         }
         public string GetWhereClause() {
             return whereClause;
@@ -107,8 +107,8 @@ namespace App.Data.Query {
         /// Text is stored verbatim with no escaping; whatever builds the query receives it
         /// unchanged.
         /// </summary>
-        public void SetWhereClause(string a) {
-            whereClause = a;
+        public void SetWhereClause(string value) {
+            whereClause = value;
         }
         public int GetTimeout() {
             return timeout;
@@ -117,74 +117,74 @@ namespace App.Data.Query {
         /// Any int is accepted here, including zero and negatives; their meaning is left to the
         /// code that runs the query.
         /// </summary>
-        public void SetTimeout(int a) {
-            timeout = a;
+        public void SetTimeout(int value) {
+            timeout = value;
         }
         public bool GetCached() {
             return cached;
         }
-        public void SetCached(bool a) {
-            cached = a;
+        public void SetCached(bool value) {
+            cached = value;
         }
         public string GetOrderBy() {
             return orderBy;
         }
-        public void SetOrderBy(string a) {
-            orderBy = a;
+        public void SetOrderBy(string value) {
+            orderBy = value;
         }
         public object GetParameter() {
             return parameter;
         }
-        public void SetParameter(object a) {
-            parameter = a;
+        public void SetParameter(object value) {
+            parameter = value;
         }
         public object GetValue() {
             return value;
         }
-        public void SetValue(object a) {
-            value = a;
+        public void SetValue(object value) {
+            this.value = value;
         }
         public MySqlSugar.OrderByType GetPrimaryOrder() {
             return primaryOrder;
         }
-        public void SetPrimaryOrder(MySqlSugar.OrderByType a) {
-            primaryOrder = a;
+        public void SetPrimaryOrder(MySqlSugar.OrderByType value) {
+            primaryOrder = value;
         }
         public string GetAlias() {
             return alias;
         }
-        public void SetAlias(string a) {
-            alias = a;
+        public void SetAlias(string value) {
+            alias = value;
         }
         public string GetJoinClause() {
             return joinClause;
         }
-        public void SetJoinClause(string a) {
-            joinClause = a;
+        public void SetJoinClause(string value) {
+            joinClause = value;
         }
         public object GetFallbackValue() {
             return fallbackValue;
         }
-        public void SetFallbackValue(object a) {
-            fallbackValue = a;
+        public void SetFallbackValue(object value) {
+            fallbackValue = value;
         }
         public string GetHint() {
             return hint;
         }
-        public void SetHint(string a) {
-            hint = a;
+        public void SetHint(string value) {
+            hint = value;
         }
         public int GetPriority() {
             return priority;
         }
-        public void SetPriority(int a) {
-            priority = a;
+        public void SetPriority(int value) {
+            priority = value;
         }
         public MySqlSugar.OrderByType GetSecondaryOrder() {
             return secondaryOrder;
         }
-        public void SetSecondaryOrder(MySqlSugar.OrderByType a) {
-            secondaryOrder = a;
+        public void SetSecondaryOrder(MySqlSugar.OrderByType value) {
+            secondaryOrder = value;
         }
     }
 }
