@@ -9,7 +9,7 @@ using FU = FileUtilities.FileHelper;
 namespace Backend.Tests
 {
     /// <summary>
-    /// The four file-helper classes under one set of names, so that each job's test runs on all
+    /// The four file-helper classes under one set of names, so that each test runs on all
     /// four. FormattedPath and DatedPath take a top folder and build "top/cat/a.txt" and
     /// "top/year/month/day/a.txt" in each class's own way; FileIO's, which build site paths, are
     /// tested in WebTests.

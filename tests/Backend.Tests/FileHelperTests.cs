@@ -9,7 +9,8 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Jobs 1 to 8, each run on the four file-helper classes.
+    /// Paths, names, checks, reads, writes, lists, appends, copies, moves and deletes, each run on the
+    /// four file-helper classes.
     /// </summary>
     public class FileHelperTests
     {

@@ -21,7 +21,7 @@ namespace Backend.Tests
     }
 
     /// <summary>
-    /// Jobs 14 and 15: the Oracle adapter and the SQLite wrapper, each through its client, over
+    /// The Oracle adapter and the SQLite wrapper, each through its client, over
     /// one small SQLite file.
     /// </summary>
     public class QueryAdapterTests

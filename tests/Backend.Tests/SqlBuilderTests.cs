@@ -5,7 +5,7 @@ using static b3c5uQbiQqmUmk1YWwP.ResourceLookup;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Job 13.
+    /// SQL text built for the engine of each client.
     /// </summary>
     public class SqlBuilderTests
     {

@@ -9,7 +9,7 @@ using VC = ValueChecks.ValueExtensions;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Job 11, for each of the four validation classes.
+    /// Value checks of each of the four validation classes.
     /// </summary>
     public class ValidationTests
     {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// Jobs 9 and 10, and FileIO's storage paths (job 1), in a running ASP.NET application hosted
+    /// Path mapping, file sending and FileIO's storage paths, in a running ASP.NET application hosted
     /// by the example.
     /// </summary>
     public class WebTests
