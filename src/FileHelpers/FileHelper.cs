@@ -260,28 +260,14 @@ namespace FileHelpers
                     EnsureDirectoryOf(GetDirectoryPathOf(path));
                     // Taking the same lock as AppendLockedText keeps a create from running at the
                     // same moment as an append within this process.
-                    var lockObject = fileLock;
-                    bool lockTaken = false;
-                    try
+                    lock (fileLock)
                     {
-                        System.Threading.Monitor.Enter(lockObject, ref lockTaken);
-
                         // The empty using opens or creates a zero-length file and releases the
                         // handle at once.
                         using (FileStream stream = new FileStream((string)path, FileMode.OpenOrCreate))
                         {
 
                         }
-                    }
-                    finally
-                    {
-
-                        if (lockTaken)
-                        {
-                            ReleaseLock(lockObject);
-                        }
-
-
                     }
                 }
 
@@ -420,7 +406,7 @@ namespace FileHelpers
         public static double GetFileSizeKilobytes(object path)
         {
             // Bytes divided by 1024. For example, 1536 bytes gives 1.5.
-            return Convert.ToDouble(Convert.ToDouble(GetFileLength(new System.IO.FileInfo((string)path))) / 1024d);
+            return Convert.ToDouble(GetFileLength(new System.IO.FileInfo((string)path))) / 1024d;
         }
 
 
@@ -428,7 +414,7 @@ namespace FileHelpers
         public static double GetFileSizeMegabytes(object path)
         {
             // Bytes divided by 1024 twice. For example, 3145728 bytes gives 3.0.
-            return Convert.ToDouble(Convert.ToDouble(GetFileLength(new System.IO.FileInfo((string)path))) / 1024d / 1024d);
+            return Convert.ToDouble(GetFileLength(new System.IO.FileInfo((string)path))) / 1024d / 1024d;
         }
 
 
@@ -526,27 +512,15 @@ namespace FileHelpers
         {
             try
             {
-                object lockObject = fileLock;
-                bool lockTaken = false;
-                try
+                // Appends are serialized with TouchFile on the shared lock, so lines from threads in
+                // this process do not interleave.
+                lock (fileLock)
                 {
-                    // Appends are serialized with TouchFile on the shared lock, so lines from
-                    // threads in this process do not interleave.
-                    System.Threading.Monitor.Enter(lockObject, ref lockTaken);
-
                     // Append mode creates the file when it is missing, but not its folder. A
                     // missing folder throws, and the error is passed on.
                     using (StreamWriter writer = new StreamWriter((string)path, true))
                     {
                         WriteLineText(writer, text);
-                    }
-                }
-                finally
-                {
-
-                    if (lockTaken)
-                    {
-                        ReleaseLock(lockObject);
                     }
                 }
             }
@@ -1106,12 +1080,6 @@ namespace FileHelpers
         internal static void DisposeObject(object value)
         {
             ((IDisposable)value).Dispose();
-        }
-
-        [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ReleaseLock(object lockObject)
-        {
-            System.Threading.Monitor.Exit(lockObject);
         }
 
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -17,7 +17,6 @@ namespace FileStorageKit {
         /// before anything is created.
         /// </summary>
         public String FormatPath<T>(String pathPattern, T value, String fileName) {
-            String result = null;
             if (pathPattern == null) {
                 throw new ArgumentNullException(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(13992));
             }
@@ -25,11 +24,11 @@ namespace FileStorageKit {
             // separator. Without this, GetDirectoryName would return the full path rather than its
             // parent.
             pathPattern = pathPattern.TrimEnd(new Char[] { '/' });
-            result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14062)).AppendFormat(pathPattern, value, fileName).ToString();
+            String result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14062)).AppendFormat(pathPattern, value, fileName).ToString();
             // The folder to create is taken from the formatted result, not from the pattern. This
             // way the folders named by the value and the date exist before the path is returned.
             pathPattern = System.IO.Path.GetDirectoryName(result);
-            if (DirectoryExists(pathPattern) == false) {
+            if (!DirectoryExists(pathPattern)) {
                 EnsureDirectory(pathPattern);
             }
             return result;
@@ -41,16 +40,15 @@ namespace FileStorageKit {
         /// gives a format such as {1:00}, so March is "3".
         /// </summary>
         public String GetDatedPath<T>(String pathPattern, String fileName) {
-            String result = null;
             if (pathPattern == null) {
                 throw new ArgumentNullException(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(13992));
             }
             pathPattern = pathPattern.TrimEnd(new Char[] { '/' });
             // DateTime.Now is read once for all parts, using the server's local time.
             DateTime now = DateTime.Now;
-            result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(pathPattern, now.Year, now.Month, now.Day, fileName).ToString();
+            String result = new StringBuilder(b3c5uQbiQqmUmk1YWwP.ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(pathPattern, now.Year, now.Month, now.Day, fileName).ToString();
             pathPattern = System.IO.Path.GetDirectoryName(result);
-            if (DirectoryExists(pathPattern) == false) {
+            if (!DirectoryExists(pathPattern)) {
                 EnsureDirectory(pathPattern);
             }
             return result;
@@ -66,11 +64,10 @@ namespace FileStorageKit {
         /// </summary>
         public static String InsertIndexBeforeExtension(Object fileName, Int32 number) {
             String result = "";
-            Int32 index = 0;
             if (IsNullOrEmpty(fileName)) {
                 return result;
             }
-            index = LastIndexOfText(fileName, LookupText(2274));
+            Int32 index = LastIndexOfText(fileName, LookupText(2274));
             // With no match the result is "", not the unchanged name. Callers must check for an
             // empty string.
             if (index == -1) {
@@ -90,8 +87,7 @@ namespace FileStorageKit {
         /// under the directory when one is given. An empty fileName gives "".
         /// </summary>
         public static String BuildNumberedFileName(Object directory, Object fileName, Int32 index) {
-            String result = null;
-            if (IsNullOrEmpty(fileName) == true) {
+            if (IsNullOrEmpty(fileName)) {
                 return "";
             }
             // Negative indexes are clamped to 0, so a -3 gives the same name as a 0.
@@ -100,10 +96,10 @@ namespace FileStorageKit {
             }
             // Path.GetExtension keeps the leading dot and returns "" when there is no extension.
             // The format text must not add a dot of its own.
-            result = (String)FormatText(LookupText(14142), GetFileNameWithoutExtension(fileName), index, GetExtensionOf(fileName));
+            String result = (String)FormatText(LookupText(14142), GetFileNameWithoutExtension(fileName), index, GetExtensionOf(fileName));
             // Path.Combine handles the separator. A rooted fileName part would replace the
             // directory.
-            if (IsNullOrEmpty(directory) == false) {
+            if (!IsNullOrEmpty(directory)) {
                 result = (String)CombinePaths(directory, result);
             }
             return result;
@@ -190,7 +186,7 @@ namespace FileStorageKit {
         /// only skips the call.
         /// </summary>
         public static void EnsureDirectory(Object path) {
-            if (IsDirectory(path) == false) {
+            if (!IsDirectory(path)) {
                 CreateDirectoryAt(path);
             }
         }
@@ -201,7 +197,7 @@ namespace FileStorageKit {
         /// </summary>
         public static void TouchFile(Object path) {
             try {
-                if (IsFile(path) == false) {
+                if (!IsFile(path)) {
                     EnsureParentDirectory(GetParentOf(path));
                     // OpenOrCreate inside the lock keeps two threads in this process from racing
                     // to create the same file.
@@ -222,7 +218,7 @@ namespace FileStorageKit {
         /// </summary>
         public static void WriteBytesToFile(Object path, Object data) {
             try {
-                if (IsFile(path) == false) {
+                if (!IsFile(path)) {
                     EnsureParentDirectory(GetParentOf(path));
                     // FileInfo.Create opens the file for writing and truncates it if it appeared
                     // after the existence check.
@@ -249,10 +245,10 @@ namespace FileStorageKit {
             try {
                 // An existing file is deleted first, so the following check passes and the file is
                 // written fresh.
-                if (IsFile(path) == true) {
+                if (IsFile(path)) {
                     RemoveExistingFile(path);
                 }
-                if (IsFile(path) == false) {
+                if (!IsFile(path)) {
                     EnsureParentDirectory(GetParentOf(path));
                     using (System.IO.FileStream stream = (System.IO.FileStream)CreateFileInfo(new System.IO.FileInfo((String)path))) {
                         // The writer is flushed before both usings close. If the write throws, the
@@ -273,7 +269,7 @@ namespace FileStorageKit {
         /// Maps the path only when the folder exists. The mapped result is discarded.
         /// </summary>
         public static void MapExistingDirectory(Object path) {
-            if (IsDirectory(path) == false) {
+            if (!IsDirectory(path)) {
                 return;
             }
             ResolveServerPath(path);
@@ -283,7 +279,7 @@ namespace FileStorageKit {
         /// Maps the path only when the file exists. The mapped result is discarded.
         /// </summary>
         public static void MapExistingFile(Object path) {
-            if (IsFile(path) == false) {
+            if (!IsFile(path)) {
                 return;
             }
             ResolveServerPath(path);
@@ -325,8 +321,7 @@ namespace FileStorageKit {
         /// 1.5.
         /// </summary>
         public static Double GetFileSizeKb(Object path) {
-            Double result = 0;
-            result = ToDouble(GetFileLengthValue(new System.IO.FileInfo((String)path))) / 1024d;
+            Double result = ToDouble(GetFileLengthValue(new System.IO.FileInfo((String)path))) / 1024d;
             return ToDoubleValue(result);
         }
 
@@ -341,7 +336,7 @@ namespace FileStorageKit {
         /// catching one will not see the other.
         /// </summary>
         public static String[] GetDirectoryFiles(Object path) {
-            if (IsDirectory(path) == false) {
+            if (!IsDirectory(path)) {
                 throw new System.IO.FileNotFoundException();
             }
             return (String[])GetFilePaths(path);
@@ -352,11 +347,11 @@ namespace FileStorageKit {
         /// throws FileNotFoundException before the search starts.
         /// </summary>
         public static String[] GetFilesWithPattern(Object path, Object pattern, Boolean recursive) {
-            if (IsDirectory(path) == false) {
+            if (!IsDirectory(path)) {
                 throw new System.IO.FileNotFoundException();
             }
             try {
-                if (recursive == true) {
+                if (recursive) {
                     return (String[])GetFilePathsWithPattern(path, pattern, System.IO.SearchOption.AllDirectories);
                 }
                 return (String[])GetFilePathsWithPattern(path, pattern, System.IO.SearchOption.TopDirectoryOnly);
@@ -384,7 +379,7 @@ namespace FileStorageKit {
         /// </summary>
         public static String[] GetSubdirectoriesWithPattern(Object path, Object pattern, Boolean recursive) {
             try {
-                if (recursive == true) {
+                if (recursive) {
                     return (String[])GetDirectoryPathsWithPattern(path, pattern, System.IO.SearchOption.AllDirectories);
                 }
                 return (String[])GetDirectoryPathsWithPattern(path, pattern, System.IO.SearchOption.TopDirectoryOnly);
@@ -429,7 +424,7 @@ namespace FileStorageKit {
         /// existing destination is overwritten, with errors passed on.
         /// </summary>
         public static void CopyFileTo(Object source, Object destination) {
-            if (IsFile(source) == false) {
+            if (!IsFile(source)) {
                 return;
             }
             try {
@@ -447,7 +442,7 @@ namespace FileStorageKit {
         /// </summary>
         public static void MoveFileToDirectory(Object source, Object directory) {
             String target = null;
-            if (IsFile(source) == false) {
+            if (!IsFile(source)) {
                 return;
             }
             try {
@@ -455,7 +450,7 @@ namespace FileStorageKit {
                 EnsureParentDirectory(directory);
                 // The delete check always joins with the separator, even when the folder already
                 // ends in one. The target below avoids the doubled separator.
-                if (IsFile(ConcatThree(directory, LookupText(8962), fileName)) == true) {
+                if (IsFile(ConcatThree(directory, LookupText(8962), fileName))) {
                     RemoveExistingFile(ConcatThree(directory, LookupText(8962), fileName));
                 }
                 // A folder that already ends with the separator is not given a second one.
@@ -477,7 +472,7 @@ namespace FileStorageKit {
         /// and the source stays in place.
         /// </summary>
         public static void MoveFile(Object source, Object destination) {
-            if (IsFile(source) == false) {
+            if (!IsFile(source)) {
                 return;
             }
             try {
@@ -520,10 +515,8 @@ namespace FileStorageKit {
         /// the old size.
         /// </summary>
         public static Byte[] ReadFileBytes(Object path) {
-            Int32 length = 0;
-            Byte[] buffer = null;
-            length = GetFileLengthInt(path);
-            buffer = new Byte[length];
+            Int32 length = GetFileLengthInt(path);
+            Byte[] buffer = new Byte[length];
             using (System.IO.FileStream stream = (System.IO.FileStream)OpenFileInfo(new System.IO.FileInfo((String)path), System.IO.FileMode.Open)) {
                 ReadStreamBytesInto(stream, buffer, 0, length);
                 return buffer;
@@ -577,19 +570,15 @@ namespace FileStorageKit {
         /// subfolder with all its contents. A missing folder does nothing.
         /// </summary>
         public static void DeleteDirectoryContents(Object path) {
-            if (IsDirectory(path) == false) {
+            if (!IsDirectory(path)) {
                 return;
             }
-            String[] files = null;
-            String[] directories = null;
-            Int32 fileIndex = 0;
-            Int32 directoryIndex = 0;
-            files = (String[])ListFiles(path);
-            for (fileIndex = 0; fileIndex < files.Length; fileIndex++) {
+            String[] files = (String[])ListFiles(path);
+            for (Int32 fileIndex = 0; fileIndex < files.Length; fileIndex++) {
                 RemoveExistingFile(files[fileIndex]);
             }
-            directories = (String[])ListSubdirectories(path);
-            for (directoryIndex = 0; directoryIndex < directories.Length; directoryIndex++) {
+            String[] directories = (String[])ListSubdirectories(path);
+            for (Int32 directoryIndex = 0; directoryIndex < directories.Length; directoryIndex++) {
                 DeleteDirectoryIfExistsDelegate(directories[directoryIndex]);
             }
         }
@@ -606,7 +595,7 @@ namespace FileStorageKit {
 
         public static void DeleteFileIfExists(Object path)
         {
-            if (IsFile(path) == true)
+            if (IsFile(path))
             {
                 DeleteFileRaw(path);
             }
@@ -616,7 +605,7 @@ namespace FileStorageKit {
         /// Deletes the folder with everything under it.
         /// </summary>
         public static void DeleteDirectoryIfExists(Object path) {
-            if (IsDirectory(path) == true) {
+            if (IsDirectory(path)) {
                 DeleteDirectoryRaw(path, true);
             }
         }
@@ -627,10 +616,10 @@ namespace FileStorageKit {
         /// </summary>
         public static void OverwriteTextFileUtf8(Object path, Object text) {
             System.IO.FileInfo info = new System.IO.FileInfo((String)path);
-            if (ExistsOf(GetDirectoryInfo(info)) == false) {
+            if (!ExistsOf(GetDirectoryInfo(info))) {
                 CreateDirectoryInfo(GetDirectoryInfo(info));
             }
-            if (ExistsOf(info) == false) {
+            if (!ExistsOf(info)) {
                 // The stream from Create must be closed before the StreamWriter opens the same
                 // path, or the second open fails with a sharing error.
                 CloseStream(CreateFileInfo(info));
@@ -649,10 +638,10 @@ namespace FileStorageKit {
         public static void OverwriteTextFileWithEncoding(Object path, Object text, Object encodingName) {
             System.IO.FileInfo info = new System.IO.FileInfo((String)path);
 
-            if (ExistsOf(GetDirectoryInfo(info)) == false) {
+            if (!ExistsOf(GetDirectoryInfo(info))) {
                 CreateDirectoryInfo(GetDirectoryInfo(info));
             }
-            if (ExistsOf(info) == false) {
+            if (!ExistsOf(info)) {
                 CloseStream(CreateFileInfo(info));
             }
 
@@ -705,8 +694,7 @@ namespace FileStorageKit {
         /// </summary>
         public static Byte[] ReadFileBytesSafely(Object path) {
             using (System.IO.FileStream stream = (System.IO.FileStream)OpenReadFile(new System.IO.FileInfo((String)path))) {
-                Byte[] buffer = null;
-                buffer = new Byte[GetStreamLength(stream)];
+                Byte[] buffer = new Byte[GetStreamLength(stream)];
                 ReadStreamBytesInto(stream, buffer, 0, ToInt32(GetStreamLength(stream)));
                 return buffer;
             }
