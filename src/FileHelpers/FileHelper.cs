@@ -69,15 +69,15 @@ namespace FileHelpers
             // "03". The clock is read once for all parts. For "up" and "a.jpg" the result is
             // up/<year>/<month>/<day>/a.jpg.
             DateTime now = DateTime.Now;
-            string dc = new StringBuilder(srcPath).Append('/').AppendFormat("{0}/{1}/{2}/{3}", now.Year, now.Month, now.Day, fileName).ToString();
+            string filePath = new StringBuilder(srcPath).Append('/').AppendFormat("{0}/{1}/{2}/{3}", now.Year, now.Month, now.Day, fileName).ToString();
             // The dated folder is created here, so callers can write to the returned path at once.
-            srcPath = Path.GetDirectoryName(dc);
+            srcPath = Path.GetDirectoryName(filePath);
             if (!DirectoryExists(srcPath))
             {
                 EnsureDirectory(srcPath);
             }
 
-            return dc;
+            return filePath;
         }
 
 

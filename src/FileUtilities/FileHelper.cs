@@ -40,13 +40,13 @@ namespace FileUtilities
 			// Year, month and day fill format slots {0} to {2} and the suffix fills {3}; the parts
 			// come from one read of the clock.
 			DateTime now = DateTime.Now;
-			string text = new StringBuilder(ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(format, now.Year, now.Month, now.Day, suffix).ToString();
-			format = Path.GetDirectoryName(text);
+			string result = new StringBuilder(ResourceLookup.Sla8iaY2ch(14092)).AppendFormat(format, now.Year, now.Month, now.Day, suffix).ToString();
+			format = Path.GetDirectoryName(result);
 			if (!DirectoryExists(format))
 			{
 				EnsureDirectory(format);
 			}
-			return text;
+			return result;
 		}
 
 		public static string MapServerPath(object path)
@@ -57,24 +57,24 @@ namespace FileUtilities
 		public static string AppendIndexToFileName(object fileName, int index)
 		{
 			string result = "";
-			string text = (string)fileName;
-			if (string.IsNullOrEmpty(text))
+			string name = (string)fileName;
+			if (string.IsNullOrEmpty(name))
 			{
 				return result;
 			}
-			int position = text.LastIndexOf(ResourceLookup.Sla8iaY2ch(2274));
+			int position = name.LastIndexOf(ResourceLookup.Sla8iaY2ch(2274));
 			if (position == -1)
 			{
 				return result;
 			}
 			// The index is spliced in just before the last occurrence of the looked-up marker, so
 			// the text from the marker onward stays at the end of the result.
-			result = text.Substring(0, position) + ResourceLookup.Sla8iaY2ch(3048) + index.ToString() + text.Substring(position, text.Length - position);
+			result = name.Substring(0, position) + ResourceLookup.Sla8iaY2ch(3048) + index.ToString() + name.Substring(position, name.Length - position);
 			// An index of -1 rebuilds the name from its two halves with nothing inserted, which
 			// gives back the input unchanged.
 			if (index == -1)
 			{
-				result = text.Substring(0, position) + text.Substring(position, text.Length - position);
+				result = name.Substring(0, position) + name.Substring(position, name.Length - position);
 			}
 			return result;
 		}
@@ -93,14 +93,14 @@ namespace FileUtilities
 			}
 			// The index sits between the bare name and its extension; for "a.txt" the extension
 			// passed in is ".txt", with its dot.
-			string text = string.Format(ResourceLookup.Sla8iaY2ch(14142), Path.GetFileNameWithoutExtension(name), index, Path.GetExtension(name));
+			string result = string.Format(ResourceLookup.Sla8iaY2ch(14142), Path.GetFileNameWithoutExtension(name), index, Path.GetExtension(name));
 			// With a null or empty directory the bare indexed name is returned without any folder
 			// part.
 			if (!string.IsNullOrEmpty((string)directory))
 			{
-				text = Path.Combine((string)directory, text);
+				result = Path.Combine((string)directory, result);
 			}
-			return text;
+			return result;
 		}
 
 		public static bool DirectoryExists(object path)
@@ -247,13 +247,13 @@ namespace FileUtilities
 		{
 			using (StreamReader streamReader = new StreamReader((string)path))
 			{
-				int num = 0;
+				int count = 0;
 				// A final line without a trailing newline still counts; an empty file gives 0.
 				while (streamReader.ReadLine() != null)
 				{
-					num++;
+					count++;
 				}
-				return num;
+				return count;
 			}
 		}
 
@@ -419,18 +419,18 @@ namespace FileUtilities
 			Stream input = (Stream)stream;
 			try
 			{
-				byte[] array = new byte[input.Length];
+				byte[] buffer = new byte[input.Length];
 				// The length is converted to int, so streams longer than int.MaxValue make this
 				// throw; the stream is closed even on failure. One Read may return fewer bytes, so
-				// reading goes on until the array is full or the stream ends.
-				int read = input.Read(array, 0, Convert.ToInt32(input.Length));
+				// reading goes on until the buffer is full or the stream ends.
+				int read = input.Read(buffer, 0, Convert.ToInt32(input.Length));
 				int count = read;
-				while (count > 0 && read < array.Length)
+				while (count > 0 && read < buffer.Length)
 				{
-					count = input.Read(array, read, array.Length - read);
+					count = input.Read(buffer, read, buffer.Length - read);
 					read += count;
 				}
-				return array;
+				return buffer;
 			}
 			finally
 			{
@@ -443,11 +443,11 @@ namespace FileUtilities
 			// The size is read before the file is opened, so a file that grows in between is read
 			// only up to that size.
 			int length = GetFileSize(path);
-			byte[] array = new byte[length];
+			byte[] buffer = new byte[length];
 			using (FileStream fileStream = new FileInfo((string)path).Open(FileMode.Open))
 			{
-				fileStream.Read(array, 0, length);
-				return array;
+				fileStream.Read(buffer, 0, length);
+				return buffer;
 			}
 		}
 
@@ -627,13 +627,13 @@ namespace FileUtilities
 
 		public static byte[] ReadFileAllBytes(object path)
 		{
-			byte[] array = null;
+			byte[] buffer = null;
 			using (FileStream fileStream = new FileInfo((string)path).OpenRead())
 			{
-				array = new byte[fileStream.Length];
-				fileStream.Read(array, 0, Convert.ToInt32(fileStream.Length));
+				buffer = new byte[fileStream.Length];
+				fileStream.Read(buffer, 0, Convert.ToInt32(fileStream.Length));
 			}
-			return array;
+			return buffer;
 		}
 	}
 }

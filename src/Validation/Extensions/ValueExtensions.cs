@@ -124,10 +124,10 @@ namespace Validation.Extensions
             {
                 return false;
             }
-            double num = 0.0;
+            double number = 0.0;
             // Parses with the current culture, so "1,5" may or may not be numeric depending on the
             // thread culture.
-            return double.TryParse(value.ToString(), out num);
+            return double.TryParse(value.ToString(), out number);
         }
 
         public static bool IsGuid(this object value)
